@@ -1,0 +1,76 @@
+using Global;
+using Global.JsonType;
+using System.Collections.Generic;
+using View;
+
+namespace Control
+{
+    public class Control_StudyPanel : BaseControl
+    {
+        int i = 1;
+
+        private List <AttrJson> AttrJson;
+
+        private StudyPanel studyPanel;
+
+        private StudyAttr Item;
+
+        private GameEnum.AttrType NowType;
+
+        public override void OnStart()
+        {
+            studyPanel = GetComponent<StudyPanel>();
+            Item = GetComponentInChildren<StudyAttr>();
+        }
+        public void OnButtonLeftClick()
+        {
+            if(i < 0)
+            {
+                i = AttrJson.Count / 6;
+            }
+            else i--;
+
+            ChangeData();
+        }
+
+        public void OnButtonRightClick()
+        {
+            if(i > 6)
+            {
+                i = 1;
+            }
+            else i++;
+
+            ChangeData();
+        }
+
+        private void ChangeData()
+        {
+            foreach (var item in AttrJson)
+            {
+                if (item.AttrType == System.Enum.GetName(typeof(GameEnum.AttrType), NowType) && item.id == i)
+                {
+                    Item.SetAttrValue(item);
+                    break;
+                }
+            }
+        }
+
+        public void OnTypeChange(GameEnum.AttrType type)
+        {
+            if (type == NowType)
+                return;
+            else NowType = type;
+            if (AttrJson == null || AttrJson != studyPanel.GameData)
+                AttrJson = studyPanel.GameData;
+            foreach (var item in AttrJson)
+            {
+                if (item.AttrType == System.Enum.GetName(typeof(GameEnum.AttrType), type) && item.id == i)
+                {
+                    Item.SetAttrValue(item);
+                    break;
+                } 
+            }
+        }
+    }
+}

@@ -1,0 +1,134 @@
+using Control;
+using Global;
+using Global.GameEnum;
+using Model;
+using UnityEngine;
+using UnityEngine.UI;
+
+//视频界面
+namespace View
+{
+    public class VideoPanel : IBaseUI
+    {
+        Text Txt_Title;//标题
+        Text Txt_Current;//当前界面是？的界面
+        Text Txt_Point;//剩余行动力
+        Text Attr_Point;//最终需要消耗的行动力
+        Button Btn_Close;//退出按钮
+        Button Btn_1;
+        Button Btn_2;
+        Button Btn_3;
+        Button Btn_4;
+        Button Btn_5;
+        Button Btn_6;
+
+        Control_VideoPanel Control_VideoPanel;
+
+        private AttrType currentAttrType = AttrType.Wenke;//当前界面修改的什么
+        public AttrType CurrentAttrType
+        {
+            get
+            {
+                return currentAttrType;
+            }
+            set
+            {
+                currentAttrType = value;
+                Control_VideoPanel.SwitchType(CurrentAttrType);
+                OnTypeChange();
+            }
+        }
+
+        public override void InitType()
+        {
+            _UIPanelType = GameEnum.GameUIPanel.VideoPanel;
+        }
+
+        public override void OnInit()
+        {
+            Control_VideoPanel = GetComponent<Control_VideoPanel>();
+            Control_VideoPanel.OnStart();
+            Txt_Title = UnityTools.FindChildComponent<Text>("Txt_Title", transform);
+            Txt_Current = UnityTools.FindChildComponent<Text>("Txt_Current", transform);
+            Txt_Point = UnityTools.FindChildComponent<Text>("Txt_Point", transform);
+            Attr_Point = UnityTools.FindChildComponent<Text>("Attr_Point", transform);
+            Btn_1 = UnityTools.FindChildComponent<Button>("Btn_1", transform);
+            Btn_2 = UnityTools.FindChildComponent<Button>("Btn_2", transform);
+            Btn_3 = UnityTools.FindChildComponent<Button>("Btn_3", transform);
+            Btn_4 = UnityTools.FindChildComponent<Button>("Btn_4", transform);
+            Btn_5 = UnityTools.FindChildComponent<Button>("Btn_5", transform);
+            Btn_6 = UnityTools.FindChildComponent<Button>("Btn_6", transform);
+            Btn_Close = UnityTools.FindChildComponent<Button>("Btn_Close", transform);
+            ButtonEventInit();
+
+
+            //绑定行动力的委托
+            GameSystemData.event_SystemData += RegisterActionData;
+            mFacade.GetPlayerManager().RefreshValue();
+
+        }
+
+        public override void LanguageSet()
+        {
+            base.LanguageSet();
+            Txt_Title.text = language.ComponentText[0];
+            Txt_Point.text = language.ComponentText[2];
+            LanguageAttrJudge();
+        }
+
+        public override void LanguageAttrJudge()
+        {
+            Txt_Current.text = language.ComponentText[1] + TypeString(currentAttrType);
+            Btn_1.GetComponentInChildren<Text>().text = AttrLanguage[3].AttrTypeValue[0];
+            Btn_2.GetComponentInChildren<Text>().text = AttrLanguage[3].AttrTypeValue[1];
+            Btn_3.GetComponentInChildren<Text>().text = AttrLanguage[3].AttrTypeValue[2];
+            Btn_4.GetComponentInChildren<Text>().text = AttrLanguage[3].AttrTypeValue[3];
+            Btn_5.GetComponentInChildren<Text>().text = AttrLanguage[3].AttrTypeValue[4];
+            Btn_6.GetComponentInChildren<Text>().text = AttrLanguage[3].AttrTypeValue[5];
+            Control_VideoPanel.SwitchType(currentAttrType);
+        }
+
+        /// <summary>
+        /// 按钮点击事件
+        /// </summary>
+        void ButtonEventInit()
+        {
+            Btn_Close.onClick.AddListener(() => {
+                mFacade.PlayEffectSound("Button");
+                mUIMananger.PopUIPanel();
+            });
+
+            ButtonEvent(Btn_1, AttrType.Wenke);
+            ButtonEvent(Btn_2, AttrType.Like);
+            ButtonEvent(Btn_3, AttrType.Yishu);
+            ButtonEvent(Btn_4, AttrType.Tiyu);
+            ButtonEvent(Btn_5, AttrType.Jingji);
+            ButtonEvent(Btn_6, AttrType.Jisuanji);
+
+        }
+
+        void ButtonEvent(Button btn, AttrType type)
+        {
+            btn.onClick.AddListener(() => {
+                mFacade.PlayEffectSound("Button");
+                CurrentAttrType = type;
+            });
+        }
+
+        #region 绑定声明委托的接收
+        public void RegisterActionData(StaticAndConstData.MessageValues kv)
+        {
+            RegisterEvent(Attr_Point, "ActionPoint", kv);
+        }
+        #endregion
+
+
+        /// <summary>
+        /// 跳转到另一个attr
+        /// </summary>
+        void OnTypeChange()
+        {
+            Txt_Current.text = language.ComponentText[1] + TypeString(currentAttrType);
+        }
+    }
+}

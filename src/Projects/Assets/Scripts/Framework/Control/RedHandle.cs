@@ -1,0 +1,153 @@
+using UnityEngine;
+
+namespace Control {
+    public class RedHandle : IHandleEvent
+    {
+	    private int r;
+	    public override void HandleEvent()
+        {
+            int index = Random.Range(0, mEvent.Count);
+            r = Random.Range(1, 4);
+            mEvent[index]();
+            mFacade.ShowEventMessage(Language[14].AttrTypeValue[index] + r);
+        }
+	    protected override void InitEvent()
+	    {
+		    mEvent.Add(Event1);
+		    mEvent.Add(Event2);
+		    mEvent.Add(Event3);
+		    mEvent.Add(Event4);
+		    mEvent.Add(Event5);
+		    mEvent.Add(Event6);
+		    mEvent.Add(Event7);
+		    mEvent.Add(Event8);
+		    mEvent.Add(Event9);
+		    mEvent.Add(Event10);
+		    mEvent.Add(Event11);
+		    mEvent.Add(Event12);
+		    mEvent.Add(Event13);
+		    mEvent.Add(Event14);
+		    mEvent.Add(Event15);
+		    mEvent.Add(Event16);
+		    mEvent.Add(Event17);
+		    mEvent.Add(Event18);
+		    mEvent.Add(Event19);
+		    mEvent.Add(Event20);
+		    mEvent.Add(Event21);
+		    mEvent.Add(Event22);
+	    }
+
+        private void Event1()
+	    {
+		     playerManager.TiyuPlus(r);
+	    }
+	    private void Event2()
+	    {
+            playerManager.JisuanjiPlus(r);
+	    }
+	    private void Event3()
+	    {
+            playerManager.JingjiPlus(r);
+        }
+	    private void Event4()
+	    {
+            playerManager.YishuPlus(r);
+	    }
+	    private void Event5()
+	    {
+            playerManager.LikePlus(r); 
+	    }
+	    private void Event6()
+	    {
+            playerManager.WenkePlus(r);
+        }
+	    private void Event7()
+	    {
+		    playerManager.JisuanjiPlus(r);
+            playerManager.YishuPlus(r);
+        }
+	    private void Event8()
+	    {
+		    playerManager.JisuanjiPlus(r);
+            playerManager.TiyuPlus(r);
+        }
+	    private void Event9()
+	    {
+		    playerManager.JisuanjiPlus(r);
+            playerManager.WenkePlus(r);
+        }
+	    private void Event10()
+	    {
+		    playerManager.JisuanjiPlus(r);
+            playerManager.YishuPlus(r);
+        }
+	    private void Event11()
+	    {
+		    playerManager.JisuanjiPlus(r);
+            playerManager.JingjiPlus(r);
+
+        }
+	    private void Event12()
+	    {
+		    playerManager.LikePlus(r);
+            playerManager.TiyuPlus(r);
+        }
+	    private void Event13()
+	    {
+		    playerManager.WenkePlus(r);
+            playerManager.LikePlus(r);
+        }
+	    private void Event14()
+	    {
+		    playerManager.LikePlus(r);
+            playerManager.YishuPlus(r);
+
+        }
+	    private void Event15()
+	    {
+		    playerManager.LikePlus(r);
+            playerManager.JingjiPlus(r);
+
+        }
+	    private void Event16()
+	    {
+		    playerManager.TiyuPlus(r);
+            playerManager.YishuPlus(r);
+        }
+	    private void Event17()
+	    {
+		    playerManager.WenkePlus(r);
+            playerManager.YishuPlus(r);
+        }
+	    private void Event18()
+	    {
+		    playerManager.WenkePlus(r);
+            playerManager.TiyuPlus(r);
+        }
+	    private void Event19()
+	    {
+		    playerManager.JingjiPlus(r);
+            playerManager.YishuPlus(r);
+        }
+	    private void Event20()
+	    {
+		    playerManager.WenkePlus(r);
+            playerManager.JingjiPlus(r);
+
+        }
+	    private void Event21()
+	    {
+		    playerManager.TiyuPlus(r);
+            playerManager.JingjiPlus(r);
+        }
+	    private void Event22()
+	    {
+            playerManager.JisuanjiPlus(r);
+            playerManager.YishuPlus(r);
+            playerManager.WenkePlus(r);
+            playerManager.LikePlus(r);
+            playerManager.JingjiPlus(r);
+            playerManager.TiyuPlus(r);
+        }
+    }
+}

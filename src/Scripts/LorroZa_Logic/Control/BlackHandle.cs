@@ -1,0 +1,164 @@
+using Global;
+using UnityEngine;
+
+namespace Control
+{
+    public class BlackHandle :IHandleEvent
+    {
+       
+
+        public override void HandleEvent()
+        {
+            int Random = UnityEngine.Random.Range(0, ck.Count);
+            ck[Random].Invoke();
+            mFacade.ShowEventMessage(Language[(int)GameEnum.Event.BlackHandle].AttrTypeValue[Random]);
+        }
+
+        protected override void InitEvent()
+        {
+            ck.Add(Event1);
+            ck.Add(Event2);
+            ck.Add(Event3);
+            ck.Add(Event4);
+            ck.Add(Event5);
+            ck.Add(Event6);
+            ck.Add(Event7);
+            ck.Add(Event8);
+            ck.Add(Event9);
+            ck.Add(Event10);
+            ck.Add(Event11);
+            ck.Add(Event12);
+            ck.Add(Event13);
+            ck.Add(Event14);
+            ck.Add(Event15);
+            ck.Add(Event16);
+            ck.Add(Event17);
+            ck.Add(Event18);
+            ck.Add(Event19);
+            ck.Add(Event20);
+            ck.Add(Event21);
+        }
+
+        #region 事件
+        private void Event1()
+        {
+            MoneyJudge(50);
+        }
+        private void Event2()
+        {
+            MoneyJudge(500);
+        }
+        private void Event3()
+        {
+            playerManager.NextDayLogic(3);
+        }
+        private void Event4()
+        {
+            MoneyJudge(200);
+        }
+        private void Event5()
+        {
+            MoneyJudge(500);
+        }
+        private void Event6()
+        {
+            playerManager.SetWeather(GameEnum.Weather.BigWind);
+        }
+        private void Event7()
+        {
+            playerManager.SetWeather(GameEnum.Weather.BigRain);
+        }
+        private void Event8()
+        {
+            playerManager.NextDayLogic(1);
+        }
+        private void Event9()
+        {
+            eventManager.SetCantWorkdTarget(0);
+        }
+        private void Event10()
+        {
+            playerManager.MoneyAdd(500);
+        }
+        private void Event11()
+        {
+            eventManager.Study = false;
+        }
+        private void Event12()
+        {
+            if (MoneyJudge(200) == false) return;
+            playerManager.NextDayLogic(1);
+        }
+        private void Event13()
+        {
+            playerManager.NextDayLogic(2);
+        }
+        private void Event14()
+        {
+            eventManager.SetCantWorkdTarget(2);
+        }
+        private void Event15()
+        {
+            MoneyJudge(600);
+        }
+        private void Event16()
+        {
+            playerManager.NextDayLogic(5);
+        }
+        private void Event17()
+        {
+            MoneyJudge(100);
+        }
+        private void Event18()
+        {
+            MoneyJudge(1000);
+        }
+        private void Event19()
+        {
+            if (MoneyJudge(300) == false) return;
+            playerManager.NextDayLogic(1);
+        }
+        private void Event20()
+        {
+            var Temp = playerManager.GetStockList();
+            foreach (var item in Temp)
+            {
+                if (item.id == 10)
+                {
+                    item.BuyMoney = 0;
+                    break;
+                }
+            }
+        }
+        private void Event21()
+        {
+            var Temp = playerManager.GetStockList();
+            foreach (var item in Temp)
+            {
+                if (item.id == 9)
+                {
+                    item.BuyMoney = 0;
+                    break;
+                }
+            }
+        }
+        #endregion
+        /// <summary>
+        /// 返回真的话表示可以进行操作
+        /// </summary>
+        /// <param name="Plus"></param>
+        /// <returns></returns>
+        private bool MoneyJudge(int Plus)
+        {
+            if (!playerManager.MoneyPlus(Plus))
+            {
+                mFacade.PopPanel();
+                (mFacade.PushPanel(GameEnum.GameUIPanel.OverPanel) as View.OverPanel).SetEnd(0);
+                return false;
+            }
+            return true;
+        }
+
+
+    }
+}

@@ -1,0 +1,24 @@
+using System;
+using System.Collections.Generic;
+using UnityEngine;
+namespace Control
+{
+    public abstract class IHandleEvent : MonoBehaviour
+    {
+        protected Manager.GameFacade mFacade;
+        protected Manager.PlayerManager playerManager;
+        protected Manager.EventManager eventManager;
+        protected List<Global.JsonType.AttrLanguage> Language;
+        protected List<Action> ck = new List<Action>();
+        public abstract void HandleEvent();
+        private void Awake()
+        {
+            mFacade = Manager.GameFacade._Instance;
+            playerManager = mFacade.GetPlayerManager();
+            eventManager = mFacade.GetEventManager();
+            Language = mFacade.GetAttrLanguagePack();
+            InitEvent();
+        }
+        protected abstract void InitEvent();
+    }
+}

@@ -1,0 +1,101 @@
+using System.Collections;
+using System.Collections.Generic;
+using UnityEngine;
+using UnityEngine.UI;
+using DG.Tweening;
+namespace Control
+{
+    public class Control_Map : BaseControl
+    {
+        public static Control_Map Instance;
+        public List<Image> Grids;
+        private Image Star;
+        private Button Btn_Random;
+        private Text Txt_Num;
+        private Manager.EventManager eventManager;
+        private void OnEnable()
+        {
+            Instance = this;
+        }
+        void Start()
+        {
+            Star = Global.UnityTools.FindChildComponent<Image>("Star", this.transform);
+            Txt_Num = Global.UnityTools.FindChildComponent<Text>("Num_Point",this.transform);
+            Btn_Random = Global.UnityTools.FindChildComponent<Button>("Btn_Random", this.transform);
+            Btn_Random.onClick.AddListener(OnRandomClick);
+            Txt_Num.gameObject.SetActive(false);
+            eventManager = mFacade.GetEventManager();
+            eventManager.InjectAction(ResetButton);
+        }
+
+        #region 按钮
+        private void OnRandomClick()
+        {eventManager.SetBool(false);
+            mFacade.PlayEffectSound(Global.StaticAndConstData.AUDIO_RANDOM_CLICK);
+            ResetButton();
+            StartCoroutine(Move());
+        }
+        #endregion
+
+        #region 协程
+        IEnumerator Move()
+        {
+            int Random_Temp = Random.Range(1, 7);
+            StartCoroutine(NumChange(Random_Temp));
+
+            for (int i = 1; i <= Random_Temp; i++)
+            {
+                cl.PlayerStep += 1;
+                cl.PlayerStep %= Grids.Count;
+                Star.transform.DOMove(Grids[cl.PlayerStep].transform.position, 0.5f);
+                yield return new WaitForSeconds(0.5f);
+            }
+            var temp = Grids[cl.PlayerStep].GetComponent<IHandleEvent>();
+            if (temp != null)
+            {
+                temp.HandleEvent();
+            }
+        }
+        IEnumerator NumChange(int r)
+        {
+            Txt_Num.gameObject.SetActive(true);
+            Txt_Num.text = 1.ToString();
+            yield return new WaitForSeconds(0.05f);
+            Txt_Num.text = 2.ToString();
+            yield return new WaitForSeconds(0.05f);
+            Txt_Num.text = 3.ToString();
+            yield return new WaitForSeconds(0.05f);
+            Txt_Num.text = 4.ToString();
+            yield return new WaitForSeconds(0.05f);
+            Txt_Num.text = 5.ToString();
+            yield return new WaitForSeconds(0.05f);
+            Txt_Num.text = 6.ToString();
+            yield return new WaitForSeconds(0.05f);
+            Txt_Num.text = r.ToString();
+            yield return new WaitForSeconds(0.5f);
+            Txt_Num.gameObject.SetActive(false);
+        }
+        #endregion
+
+        #region 重置
+        public void ResetButton()
+        {
+            Btn_Random.gameObject.SetActive(eventManager.BtnShow);
+        }
+        public void SetPos()
+        {
+            if (!Star)
+            {
+                Star = Global.UnityTools.FindChildComponent<Image>("Star", this.transform);
+                Txt_Num = Global.UnityTools.FindChildComponent<Text>("Num_Point", this.transform);
+                Btn_Random = Global.UnityTools.FindChildComponent<Button>("Btn_Random", this.transform);
+                Txt_Num.gameObject.SetActive(false);
+                eventManager = mFacade.GetEventManager();
+                cl = mFacade.GetPlayerManager();
+
+            }
+            Star.transform.localPosition = Grids[cl.PlayerStep].transform.localPosition;
+        }
+        #endregion
+    }
+}
