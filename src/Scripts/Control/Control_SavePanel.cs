@@ -1,3 +1,4 @@
+using Global;
 using Global.JsonType;
 using System.Collections;
 using System.Collections.Generic;

@@ -1,6 +1,6 @@
 namespace Global
 {
-    public class GameEnum
+    namespace GameEnum
     {
         /// <summary>
         /// 资源类型枚举
@@ -10,7 +10,8 @@ namespace Global
             Icon,
             Audio,
             Animation,
-            Sprite
+            Sprite,
+            Prefab
         }
 
         #region 系统枚举资源
@@ -187,7 +188,48 @@ namespace Global
 
         }
 
+        /// <summary>
+        /// 音效名称(与StaticAndConstData中的名字一致)
+        /// </summary>
+        public static class EffectClip
+        {
+            public const string Button = StaticAndConstData.AUDIO_BUTTON_EFFECT;
+            public const string Daojishi = StaticAndConstData.AUDIO_TIMER;
+        }
+
+        /// <summary>
+        /// 地图事件在属性语言包中的下标
+        /// </summary>
+        public enum Event
+        {
+            BlackHandle = 12,
+            BlueHandle = 13
+        }
+
        
 
+    }
+
+    /// <summary>
+    /// 赚钱游戏的加成道具(商店道具id)
+    /// </summary>
+    public class MyEnum
+    {
+        public enum AttrType
+        {
+            Shufab = 16,
+            Shufac = 17,
+            ShufaCiD = 18,
+            Shizhongb = 20,
+            Shizhongc = 21,
+            ShizhongD = 22,
+            StockFastera = 23,
+            StockFasterb = 24,
+            StockFasterc = 25,
+            StockFasterD = 26,
+            Jisuanjib = 35,
+            Jisuanjic = 36,
+            JisuanjiD = 37
+        }
     }
 }

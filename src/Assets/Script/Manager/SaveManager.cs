@@ -40,7 +40,7 @@ namespace Manager
             }
             try
             {
-                SaveList[data.id] = data;
+                SaveList[SaveList.FindIndex(s => s.id == data.id)] = data;
             }
             catch (System.Exception)
             {
@@ -54,7 +54,7 @@ namespace Manager
 
         public SaveData LoadData(int id)
         {
-            return SaveList[id];
+            return SaveList.Find(s => s.id == id);
         }
         #endregion
 

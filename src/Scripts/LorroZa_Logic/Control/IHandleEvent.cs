@@ -10,6 +10,7 @@ namespace Control
         protected Manager.EventManager eventManager;
         protected List<Global.JsonType.AttrLanguage> Language;
         protected List<Action> ck = new List<Action>();
+        protected List<Action> mEvent { get { return ck; } }
         public abstract void HandleEvent();
         private void Awake()
         {

@@ -2,7 +2,7 @@ using System.Collections.Generic;
 using UnityEngine;
 namespace Global
 {
-    public class JsonType
+    namespace JsonType
     {
         /// <summary>
         /// 语言，json不支持二维数组，所以把需要的对应在同一个unity编辑器中

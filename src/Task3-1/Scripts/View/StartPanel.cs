@@ -70,7 +70,7 @@ namespace View
         private void OnContinueClick()
         {
             mFacade.PlayEffectSound("Button");
-            GameObject SavePanel = mUIMananger.PushUIPanel(Global.GameEnum.GameUIPanel.SavePanel);
+            GameObject SavePanel = mUIMananger.PushUIPanel(Global.GameEnum.GameUIPanel.SavePanel).gameObject;
             Control.Control_SavePanel control = SavePanel.GetComponent<Control.Control_SavePanel>();
             control.SetStartPanel();
             control.Invoke("OnLoadClick", 0.01f);

@@ -68,7 +68,7 @@ public class Control_Bag : BaseControl
         {
             foreach (ShopData data in BagData)
             {
-                if (data.type == ShopPanelType.Bag)
+                if (data.type == ShopPanelType.Shop)
                 {
                     InitGrid(data);
                 }

@@ -54,7 +54,7 @@ namespace Control
         {
             foreach (var data in ShopDataList)
             {
-                if (data.type == AttrType.Item && data.id != 38)
+                if (data.type == ShopPanelType.Shop && data.id != 38)
                 {
                     var go = GameObjectPool._Instance.GetObject(5);
                     go.SetActive(true);

@@ -1,0 +1,146 @@
+using Control;
+using Global;
+using Global.GameEnum;
+using Global.JsonType;
+using UnityEngine;
+using UnityEngine.Events;
+using UnityEngine.UI;
+
+namespace View
+{
+    /// <summary>
+    /// 摆摊界面
+    /// </summary>
+    public class BaitanPanel : IBaseUI
+    {
+        private Text Txt_Title, Txt_Money, Txt_Time, Txt_Choose, Txt_SellName, Txt_Num, Txt_Over;
+        private Button Btn_Shuma, Btn_Zahuo, Btn_Next, Btn_Bag, Btn_Sell, Btn_SellExit, Btn_BagClose, Btn_Over;
+        private Slider Sli_Num;
+        private GameObject Map, Shop, SellPanel, Bag, Over;
+        private Control_BaitanPanel control_baitanPanel;
+
+        public override void InitType()
+        {
+            _UIPanelType = GameUIPanel.BaitanPanel;
+        }
+
+        public override void OnInit()
+        {
+            control_baitanPanel = GetComponent<Control_BaitanPanel>();
+            Txt_Title = UnityTools.FindChildComponent<Text>("Txt_Title", transform);
+            Txt_Money = UnityTools.FindChildComponent<Text>("Txt_Money", transform);
+            Txt_Time = UnityTools.FindChildComponent<Text>("Txt_Time", transform);
+            Txt_Choose = UnityTools.FindChildComponent<Text>("Txt_Choose", transform);
+            Txt_SellName = UnityTools.FindChildComponent<Text>("Txt_SellName", transform);
+            Txt_Num = UnityTools.FindChildComponent<Text>("Txt_Num", transform);
+            Txt_Over = UnityTools.FindChildComponent<Text>("Txt_Over", transform);
+            Sli_Num = UnityTools.FindChildComponent<Slider>("Sli_Num", transform);
+            Map = UnityTools.FindTheChild("Map", transform);
+            Shop = UnityTools.FindTheChild("Shop", transform);
+            SellPanel = UnityTools.FindTheChild("SellPanel", transform);
+            Bag = UnityTools.FindTheChild("Bag", transform);
+            Over = UnityTools.FindTheChild("Over", transform);
+
+            Btn_Shuma = BtnEvent("Btn_Shuma", delegate { control_baitanPanel.OnMapClick(0); });
+            Btn_Zahuo = BtnEvent("Btn_Zahuo", delegate { control_baitanPanel.OnMapClick(1); });
+            Btn_Next = BtnEvent("Btn_Next", control_baitanPanel.NextTime);
+            Btn_Bag = BtnEvent("Btn_Bag", delegate { Bag.SetActive(true); control_baitanPanel.BagCreate(); });
+            Btn_BagClose = BtnEvent("Btn_BagClose", delegate { control_baitanPanel.BagHide(); Bag.SetActive(false); });
+            Btn_Sell = BtnEvent("Btn_Sell", delegate { control_baitanPanel.OnSellClick((int)Sli_Num.value); });
+            Btn_SellExit = BtnEvent("Btn_SellExit", delegate { SellPanel.SetActive(false); });
+            Btn_Over = BtnEvent("Btn_Over", control_baitanPanel.OverClick);
+            Sli_Num.onValueChanged.AddListener(delegate { Txt_Num.text = language.ComponentText[12] + Sli_Num.value; });
+
+            OnDisable();
+            LoadLanguage();
+            control_baitanPanel.OnStart();
+        }
+
+        private Button BtnEvent(string name, UnityAction action)
+        {
+            var btn = UnityTools.FindChildComponent<Button>(name, transform);
+            btn.onClick.AddListener(delegate
+            {
+                mFacade.PlayEffectSound(EffectClip.Button);
+                action();
+            });
+            return btn;
+        }
+
+        public override void LanguageSet()
+        {
+            base.LanguageSet();
+            Txt_Title.text = language.ComponentText[0];
+            Txt_Choose.text = language.ComponentText[17];
+            Txt_Num.text = language.ComponentText[12] + Sli_Num.value;
+            Txt_Over.text = language.ComponentText[15];
+            Btn_Shuma.GetComponentInChildren<Text>().text = language.ComponentText[8];
+            Btn_Zahuo.GetComponentInChildren<Text>().text = language.ComponentText[9];
+            Btn_Next.GetComponentInChildren<Text>().text = language.ComponentText[10];
+            Btn_Sell.GetComponentInChildren<Text>().text = language.ComponentText[11];
+            Btn_Bag.GetComponentInChildren<Text>().text = language.ComponentText[13];
+            Btn_BagClose.GetComponentInChildren<Text>().text = language.ComponentText[14];
+            Btn_SellExit.GetComponentInChildren<Text>().text = language.ComponentText[14];
+            Btn_Over.GetComponentInChildren<Text>().text = language.ComponentText[16];
+            SetTime(control_baitanPanel.CurrentTime);
+        }
+
+        public void SetMoney(int money)
+        {
+            Txt_Money.text = language.ComponentText[1] + money;
+        }
+
+        public void SetTime(DayTime time)
+        {
+            Txt_Time.text = language.ComponentText[2] + language.ComponentText[3 + (int)time];
+        }
+
+        /// <summary>
+        /// 货物需求的文字
+        /// </summary>
+        public string GetNeedText()
+        {
+            return language.ComponentText[7];
+        }
+
+        /// <summary>
+        /// 回到选择地点
+        /// </summary>
+        public void HideShop()
+        {
+            Shop.SetActive(false);
+            SellPanel.SetActive(false);
+            Map.SetActive(true);
+        }
+
+        public void ShowShopScenes()
+        {
+            Map.SetActive(false);
+            Shop.SetActive(true);
+        }
+
+        /// <summary>
+        /// 一天结束,显示结算
+        /// </summary>
+        public void SetOver()
+        {
+            Map.SetActive(false);
+            Shop.SetActive(false);
+            SellPanel.SetActive(false);
+            Over.SetActive(true);
+        }
+
+        public void SetSellPanel(ShopData data)
+        {
+            SellPanel.SetActive(true);
+            Txt_SellName.text = data.ShopName + " " + data.Sell;
+        }
+
+        private void OnDisable()
+        {
+            HideShop();
+            Bag.SetActive(false);
+            Over.SetActive(false);
+        }
+    }
+}

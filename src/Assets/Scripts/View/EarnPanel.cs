@@ -1,0 +1,63 @@
+using Control;
+using Global;
+using Global.GameEnum;
+using UnityEngine.Events;
+using UnityEngine.UI;
+
+namespace View
+{
+    /// <summary>
+    /// 赚钱界面
+    /// </summary>
+    public class EarnPanel : IBaseUI
+    {
+        private Text Txt_Title;
+        private Button Btn_Baitan, Btn_Shufa, Btn_Chaogu, Btn_Tiyu, Btn_MaiChange, Btn_Shuxue, Btn_Waibao, Btn_Close;
+        private Control_EarnPanel control_earnPanel;
+
+        public override void InitType()
+        {
+            _UIPanelType = GameUIPanel.EarnPanel;
+        }
+
+        public override void OnInit()
+        {
+            control_earnPanel = GetComponent<Control_EarnPanel>();
+            control_earnPanel.OnStart();
+            Txt_Title = UnityTools.FindChildComponent<Text>("Txt_Title", transform);
+            Btn_Baitan = BtnEvent("Btn_Baitan", control_earnPanel.Baitan);
+            Btn_Shufa = BtnEvent("Btn_Shufa", control_earnPanel.Shufa);
+            Btn_Chaogu = BtnEvent("Btn_Chaogu", control_earnPanel.Chaogu);
+            Btn_Tiyu = BtnEvent("Btn_Tiyu", control_earnPanel.Tiyu);
+            Btn_MaiChange = BtnEvent("Btn_MaiChange", control_earnPanel.MaiChange);
+            Btn_Shuxue = BtnEvent("Btn_Shuxue", control_earnPanel.Shuxue);
+            Btn_Waibao = BtnEvent("Btn_Waibao", control_earnPanel.Waibao);
+            Btn_Close = BtnEvent("Btn_Close", delegate { mUIMananger.PopUIPanel(); });
+        }
+
+        private Button BtnEvent(string name, UnityAction action)
+        {
+            var btn = UnityTools.FindChildComponent<Button>(name, transform);
+            btn.onClick.AddListener(delegate
+            {
+                mFacade.PlayEffectSound(EffectClip.Button);
+                action();
+            });
+            return btn;
+        }
+
+        public override void LanguageSet()
+        {
+            base.LanguageSet();
+            Txt_Title.text = language.ComponentText[0];
+            Btn_Baitan.GetComponentInChildren<Text>().text = language.ComponentText[1];
+            Btn_Shufa.GetComponentInChildren<Text>().text = language.ComponentText[2];
+            Btn_Chaogu.GetComponentInChildren<Text>().text = language.ComponentText[3];
+            Btn_Tiyu.GetComponentInChildren<Text>().text = language.ComponentText[4];
+            Btn_MaiChange.GetComponentInChildren<Text>().text = language.ComponentText[5];
+            Btn_Shuxue.GetComponentInChildren<Text>().text = language.ComponentText[6];
+            Btn_Waibao.GetComponentInChildren<Text>().text = language.ComponentText[7];
+            Btn_Close.GetComponentInChildren<Text>().text = language.ComponentText[8];
+        }
+    }
+}
