@@ -87,9 +87,9 @@ namespace UnityEngine
         public T[] GetComponentsInChildren<T>(bool includeInactive = false)
         {
             var res = new List<T>();
-            if (!includeInactive && !ChainActive) return res.ToArray();
-            var gos = new List<GameObject>();
-            Walk(gos, includeInactive);
+            // 自身总是算在内(即使未激活),子物体只算激活的,除非includeInactive
+            var gos = new List<GameObject> { this };
+            foreach (var ch in rt.children) ch.go.Walk(gos, includeInactive);
             foreach (var g in gos)
                 foreach (var c in g.comps)
                     if (c is T t) res.Add(t);

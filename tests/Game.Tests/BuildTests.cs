@@ -1,0 +1,33 @@
+using Model;
+using Xunit;
+
+namespace Game.Tests
+{
+    public class BuildTests : GameTest
+    {
+        [Fact]
+        public void MoneyCannotGoBelowZeroAndAttributesStayBetweenZeroAnd999()
+        {
+            var data = new PlayerDataProxy("小明", "Icon1", 990, 5, 0, 0, 0, 0, 100);
+            Assert.False(data.MoneyPlus(101));
+            Assert.Equal(100, data.GetMoney());
+            Assert.True(data.MoneyPlus(100));
+            Assert.Equal(0, data.GetMoney());
+            data.WenkeAdd(20);
+            Assert.Equal(999, data.GetWenke());
+            data.YishuPlus(8);
+            Assert.Equal(0, data.GetYishu());
+        }
+
+        [Fact]
+        public void TheStartScreenShowsItsTitleAndButtons()
+        {
+            var screen = Run("show");
+            Assert.Contains("Text_Title: \"一年五十万\"", screen);
+            Assert.Contains("Btn_StartGame: \"开始游戏\" [button]", screen);
+            Assert.Contains("Btn_ContinueGame: \"继续游戏\" [button]", screen);
+            Assert.Contains("Btn_GameSetting: \"游戏设置\" [button]", screen);
+            AssertNoErrors();
+        }
+    }
+}
