@@ -87,7 +87,7 @@ namespace UnityEngine
         public T[] GetComponentsInChildren<T>(bool includeInactive = false)
         {
             var res = new List<T>();
-            // 自身总是算在内(即使未激活),子物体只算激活的,除非includeInactive
+            // the object itself always counts (even when inactive); below it only active objects unless asked
             var gos = new List<GameObject> { this };
             foreach (var ch in rt.children) ch.go.Walk(gos, includeInactive);
             foreach (var g in gos)

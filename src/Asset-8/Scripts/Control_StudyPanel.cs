@@ -24,7 +24,7 @@ namespace Control
         }
         public void OnButtonLeftClick()
         {
-            if(i < 0)
+            if(i <= 1)
             {
                 i = AttrJson.Count / 6;
             }
