@@ -54,6 +54,7 @@ namespace Manager
 
         public SaveData LoadData(int id)
         {
+            SaveList = JsonControl.GetInstance().LoadJsonWriteData<SaveData>(SaveJsonName);
             return SaveList.Find(s => s.id == id);
         }
         #endregion
