@@ -31,6 +31,10 @@ namespace View
         public override void LanguageSet()
         {
             base.LanguageSet();
+            if (!Btn_OK)
+            {
+                Btn_OK = UnityTools.FindChildComponent<Button>("Btn_OK", transform);
+            }
             Btn_OK.GetComponentInChildren<Text>().text = language.ComponentText[33];
         }
 

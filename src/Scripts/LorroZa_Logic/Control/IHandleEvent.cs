@@ -8,7 +8,7 @@ namespace Control
         protected Manager.GameFacade mFacade;
         protected Manager.PlayerManager playerManager;
         protected Manager.EventManager eventManager;
-        protected List<Global.JsonType.AttrLanguage> Language;
+        protected List<Global.JsonType.AttrLanguage> Language { get { return mFacade.GetAttrLanguagePack(); } }
         protected List<Action> ck = new List<Action>();
         protected List<Action> mEvent { get { return ck; } }
         public abstract void HandleEvent();
@@ -17,7 +17,6 @@ namespace Control
             mFacade = Manager.GameFacade._Instance;
             playerManager = mFacade.GetPlayerManager();
             eventManager = mFacade.GetEventManager();
-            Language = mFacade.GetAttrLanguagePack();
             InitEvent();
         }
         protected abstract void InitEvent();
