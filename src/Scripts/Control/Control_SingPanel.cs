@@ -142,6 +142,8 @@ namespace Control
 
             Money = (int)((TotalPoint / 500) * Add * (0.5f + playerManager.GetYishuValue() * 0.03f));
 
+            SetNoClick();
+
             singPanel.SetResult(MaxCombo, TotalPoint, Money);
 
             playerManager.MoneyAdd(Money);

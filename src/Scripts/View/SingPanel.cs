@@ -88,6 +88,7 @@ namespace View
                 mFacade.PlayEffectSound("Button");
                 mFacade.ShowXunWenMessage(delegate {
                     mUIMananger.PopUIPanel();
+                    mUIMananger.PopUIPanel();
                 }, 13);
             });
             Btn_Exit.onClick.AddListener(delegate

@@ -194,6 +194,10 @@ namespace Control {
                 Money *= 2;
                 p.MoneyAdd(Money);
             }
+            else
+            {
+                p.MoneyAdd(Money);
+            }
             mathPanel.SetMessageShow(Language[5]);
             mathPanel.SetResult(Language[5],Level,money);
         }

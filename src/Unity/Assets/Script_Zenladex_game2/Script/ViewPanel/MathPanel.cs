@@ -44,7 +44,7 @@ namespace View
             Txt_Xian = UnityTools.FindChildComponent<Text>("Txt_Xian", transform);
             Txt_Point = UnityTools.FindChildComponent<Text>("Txt_Point", transform);
             Txt_Message = UnityTools.FindChildComponent<Text>("Txt_Message", transform);
-            Txt_End = UnityTools.FindChildComponent<Text>("Txt_Message", transform);
+            Txt_End = UnityTools.FindChildComponent<Text>("Txt_End", transform);
             Txt_Result = UnityTools.FindChildComponent<Text>("Txt_Result", transform);
             Btn_OK = UnityTools.FindChildComponent<Button>("Btn_OK", transform);
             Btn_No = UnityTools.FindChildComponent<Button>("Btn_No", transform);
@@ -52,7 +52,6 @@ namespace View
             Btn_Close = UnityTools.FindChildComponent<Button>("Btn_Close", transform);  
 			Btn_Exit = UnityTools.FindChildComponent<Button>("Btn_Exit", transform);
             Txt_Message.gameObject.SetActive(false);
-            control_mathPanel.OnStart();
             BtnInit();
             Mask.SetActive(false);
             Jiesuan.SetActive(false);
