@@ -150,8 +150,9 @@ namespace Control
             {
                 mFacade.PopPanel();
                 mFacade.ShowMessagePanel(9);
-                CurrentShopData.Num = shopPanel.BuyCount;
-                playerManager.AddInBag(CurrentShopData);
+                var data = JsonUtility.FromJson<ShopData>(JsonUtility.ToJson(CurrentShopData));//放入背包的是一份拷贝,商店的物品不与背包共用
+                data.Num = shopPanel.BuyCount;
+                playerManager.AddInBag(data);
                 shopPanel.ResetBuyPanelData();
             }
             else

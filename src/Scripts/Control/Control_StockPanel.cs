@@ -64,6 +64,8 @@ namespace Control
 
             SetRefreshTime();
 
+            List = playerManager.GetStockList();//读档后玩家的股票数据已换成新的
+
             InitStock();
 
             StartCoroutine(Daojishi());

@@ -26,7 +26,7 @@ public class BagAttr2 : MonoBehaviour
 
         if(Shopdata.Num <= 0)
         {
-            GameObjectPool._Instance.ReturnPool(6, this.gameObject);
+            gameObject.SetActive(false);//由摆摊界面的BagHide统一归还对象池,这里归还会重复入池
         }
     }
 }

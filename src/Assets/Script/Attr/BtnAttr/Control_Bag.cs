@@ -146,6 +146,7 @@ public class Control_Bag : BaseControl
             {
                 if (item.id == BagData[j].id)
                 {
+                    item.Num = BagData[j].Num;//重新读取的数据数量为0,保留背包里的数量
                     BagData[j] = item;
                     break;
                 }
