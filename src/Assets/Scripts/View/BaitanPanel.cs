@@ -3,7 +3,6 @@ using Global;
 using Global.GameEnum;
 using Global.JsonType;
 using UnityEngine;
-using UnityEngine.Events;
 using UnityEngine.UI;
 
 namespace View
@@ -41,30 +40,19 @@ namespace View
             Bag = UnityTools.FindTheChild("Bag", transform);
             Over = UnityTools.FindTheChild("Over", transform);
 
-            Btn_Shuma = BtnEvent("Btn_Shuma", delegate { control_baitanPanel.OnMapClick(0); });
-            Btn_Zahuo = BtnEvent("Btn_Zahuo", delegate { control_baitanPanel.OnMapClick(1); });
-            Btn_Next = BtnEvent("Btn_Next", control_baitanPanel.NextTime);
-            Btn_Bag = BtnEvent("Btn_Bag", delegate { Bag.SetActive(true); control_baitanPanel.BagCreate(); });
-            Btn_BagClose = BtnEvent("Btn_BagClose", delegate { control_baitanPanel.BagHide(); Bag.SetActive(false); });
-            Btn_Sell = BtnEvent("Btn_Sell", delegate { control_baitanPanel.OnSellClick((int)Sli_Num.value); });
-            Btn_SellExit = BtnEvent("Btn_SellExit", delegate { SellPanel.SetActive(false); });
-            Btn_Over = BtnEvent("Btn_Over", control_baitanPanel.OverClick);
+            Btn_Shuma = BindButton("Btn_Shuma", delegate { control_baitanPanel.OnMapClick(0); });
+            Btn_Zahuo = BindButton("Btn_Zahuo", delegate { control_baitanPanel.OnMapClick(1); });
+            Btn_Next = BindButton("Btn_Next", control_baitanPanel.NextTime);
+            Btn_Bag = BindButton("Btn_Bag", delegate { Bag.SetActive(true); control_baitanPanel.BagCreate(); });
+            Btn_BagClose = BindButton("Btn_BagClose", delegate { control_baitanPanel.BagHide(); Bag.SetActive(false); });
+            Btn_Sell = BindButton("Btn_Sell", delegate { control_baitanPanel.OnSellClick((int)Sli_Num.value); });
+            Btn_SellExit = BindButton("Btn_SellExit", delegate { SellPanel.SetActive(false); });
+            Btn_Over = BindButton("Btn_Over", control_baitanPanel.OverClick);
             Sli_Num.onValueChanged.AddListener(delegate { Txt_Num.text = language.ComponentText[12] + Sli_Num.value; });
 
             OnDisable();
             LoadLanguage();
             control_baitanPanel.OnStart();
-        }
-
-        private Button BtnEvent(string name, UnityAction action)
-        {
-            var btn = UnityTools.FindChildComponent<Button>(name, transform);
-            btn.onClick.AddListener(delegate
-            {
-                mFacade.PlayEffectSound(EffectClip.Button);
-                action();
-            });
-            return btn;
         }
 
         public override void LanguageSet()

@@ -1,7 +1,6 @@
 using Control;
 using Global;
 using Global.GameEnum;
-using UnityEngine.Events;
 using UnityEngine.UI;
 
 namespace View
@@ -25,25 +24,14 @@ namespace View
             control_earnPanel = GetComponent<Control_EarnPanel>();
             control_earnPanel.OnStart();
             Txt_Title = UnityTools.FindChildComponent<Text>("Txt_Title", transform);
-            Btn_Baitan = BtnEvent("Btn_Baitan", control_earnPanel.Baitan);
-            Btn_Shufa = BtnEvent("Btn_Shufa", control_earnPanel.Shufa);
-            Btn_Chaogu = BtnEvent("Btn_Chaogu", control_earnPanel.Chaogu);
-            Btn_Tiyu = BtnEvent("Btn_Tiyu", control_earnPanel.Tiyu);
-            Btn_MaiChange = BtnEvent("Btn_MaiChange", control_earnPanel.MaiChange);
-            Btn_Shuxue = BtnEvent("Btn_Shuxue", control_earnPanel.Shuxue);
-            Btn_Waibao = BtnEvent("Btn_Waibao", control_earnPanel.Waibao);
-            Btn_Close = BtnEvent("Btn_Close", delegate { mUIMananger.PopUIPanel(); });
-        }
-
-        private Button BtnEvent(string name, UnityAction action)
-        {
-            var btn = UnityTools.FindChildComponent<Button>(name, transform);
-            btn.onClick.AddListener(delegate
-            {
-                mFacade.PlayEffectSound(EffectClip.Button);
-                action();
-            });
-            return btn;
+            Btn_Baitan = BindButton("Btn_Baitan", control_earnPanel.Baitan);
+            Btn_Shufa = BindButton("Btn_Shufa", control_earnPanel.Shufa);
+            Btn_Chaogu = BindButton("Btn_Chaogu", control_earnPanel.Chaogu);
+            Btn_Tiyu = BindButton("Btn_Tiyu", control_earnPanel.Tiyu);
+            Btn_MaiChange = BindButton("Btn_MaiChange", control_earnPanel.MaiChange);
+            Btn_Shuxue = BindButton("Btn_Shuxue", control_earnPanel.Shuxue);
+            Btn_Waibao = BindButton("Btn_Waibao", control_earnPanel.Waibao);
+            Btn_Close = BindButton("Btn_Close", delegate { mUIMananger.PopUIPanel(); });
         }
 
         public override void LanguageSet()

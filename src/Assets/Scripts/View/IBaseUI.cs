@@ -4,6 +4,7 @@ using Global.JsonType;
 using Manager;
 using System.Collections.Generic;
 using UnityEngine;
+using UnityEngine.Events;
 using UnityEngine.UI;
 
 namespace View
@@ -83,6 +84,20 @@ namespace View
         public virtual void Hide()
         {
             gameObject.SetActive(false);
+        }
+
+        /// <summary>
+        /// 找到按钮并绑定点击事件(先播放按钮音效)
+        /// </summary>
+        protected Button BindButton(string name, UnityAction action)
+        {
+            var btn = UnityTools.FindChildComponent<Button>(name, transform);
+            btn.onClick.AddListener(delegate
+            {
+                mFacade.PlayEffectSound(EffectClip.Button);
+                action();
+            });
+            return btn;
         }
 
         /// <summary>
