@@ -55,6 +55,17 @@ namespace Game.Tests
         }
 
         /// <summary>
+        /// 用游戏自己的商店数据把物品放进背包(id为0表示不给)
+        /// </summary>
+        protected void Give(int id, int num = 1)
+        {
+            if (id <= 0) return;
+            var item = GameFacade._Instance.ReturnNeedAttrPanelLanguagePack<Global.JsonType.ShopData>(Global.GameEnum.GameUIPanel.ShopPanel).Find(d => d.id == id);
+            item.Num = num;
+            Player.AddInBag(item);
+        }
+
+        /// <summary>
         /// 当前最上层界面的文字
         /// </summary>
         protected string Top()

@@ -13,16 +13,6 @@ namespace Game.Tests
     public class MiniGameTests : GameTest
     {
         /// <summary>
-        /// 把商店里的道具放进背包(0 表示不给)
-        /// </summary>
-        void Give(params int[] ids)
-        {
-            var shop = GameFacade._Instance.ReturnNeedAttrPanelLanguagePack<ShopData>(GameUIPanel.ShopPanel);
-            foreach (var id in ids)
-                if (id > 0) Player.AddInBag(shop.Find(s => s.id == id));
-        }
-
-        /// <summary>
         /// 主界面 赚钱 → 玩法按钮;seed 不为 0 时在进入前定下随机数
         /// </summary>
         void Earn(string button, int seed = 0)
@@ -44,7 +34,8 @@ namespace Game.Tests
         public void Race_PlaceAtTheFinishSetsThePrize(int tiyu, int tool, int place, int prize)
         {
             NewPlayer();
-            Give(27, tool);
+            Give(27);
+            Give(tool);
             Player.TiyuAdd(tiyu);
             Earn("Btn_Tiyu");
             Assert.Equal(4, Player.GetActionPoint());
@@ -64,7 +55,8 @@ namespace Game.Tests
         public void Sing_ArrowsCycleThenTheSongEndsWithResultAndPay()
         {
             NewPlayer();
-            Give(19, 22);
+            Give(19);
+            Give(22);
             Earn("Btn_MaiChange");
             Run("click Btn_Left");
             Assert.Contains("难度：3", Top());
@@ -122,7 +114,8 @@ namespace Game.Tests
         public void Cards_WinContinueAndLeaveWithTheWinnings(int tool, int paid)
         {
             NewPlayer();
-            Give(31, tool);
+            Give(31);
+            Give(tool);
             Earn("Btn_Shuxue", 16);
             Run("click Btn_No");
             Assert.Contains("庄家：18点\n闲家：20点", Top());
@@ -146,7 +139,8 @@ namespace Game.Tests
         public void Cards_NextLevelWaitsForTheRoundAndABustEndsWithNothing()
         {
             NewPlayer();
-            Give(31, 34);
+            Give(31);
+            Give(34);
             Earn("Btn_Shuxue");
             int money = Player.GetMoney();
             Run("click Btn_Continue");
@@ -214,7 +208,8 @@ namespace Game.Tests
         public void Program_RateFollowsComputerAndTools(int tool, float add)
         {
             NewPlayer();
-            Give(35, tool);
+            Give(35);
+            Give(tool);
             Player.JisuanjiAdd(100);
             Earn("Btn_Waibao");
             Run("click Btn_5");

@@ -26,14 +26,6 @@ namespace Game.Tests
 
         private void Do(params string[] commands) { foreach (var c in commands) Run(c); }
 
-        // 用游戏自己的商店数据把物品放进背包
-        private void Give(int id, int num = 1)
-        {
-            var item = GameFacade._Instance.ReturnNeedAttrPanelLanguagePack<ShopData>(GameUIPanel.ShopPanel).Find(d => d.id == id);
-            item.Num = num;
-            Player.AddInBag(item);
-        }
-
         // 在商店当前页点第n个物品,选数量,购买并确认,返回提示,再关掉提示
         private string Buy(int nth, int count)
         {

@@ -51,7 +51,6 @@ namespace View
             Sli_Num.onValueChanged.AddListener(delegate { Txt_Num.text = language.ComponentText[12] + Sli_Num.value; });
 
             OnDisable();
-            LoadLanguage();
             control_baitanPanel.OnStart();
         }
 

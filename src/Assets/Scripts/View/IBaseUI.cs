@@ -20,13 +20,23 @@ namespace View
         protected UILanguage language;
         protected List<AttrLanguage> AttrLanguage;
         private bool isInit = false;
+        private List<AttrJson> gameData;
+        private int stackCountOnPush;
+        private UnityAction leaveAction;
 
         /// <summary>
-        /// 当前界面的数据(学习、视频界面)
+        /// 当前界面的数据(学习、视频界面),切换语言后重新读取
         /// </summary>
         public List<AttrJson> GameData
         {
-            get { return mFacade.ReturnNeedAttrPanelLanguagePack<AttrJson>(_UIPanelType); }
+            get
+            {
+                if (gameData == null)
+                {
+                    gameData = mFacade.ReturnNeedAttrPanelLanguagePack<AttrJson>(_UIPanelType);
+                }
+                return gameData;
+            }
         }
 
         public void InjectAttr(GameFacade facade, UIManager uiManager)
@@ -65,6 +75,7 @@ namespace View
         {
             language = mFacade.GetUILanguage(_UIPanelType);
             AttrLanguage = mFacade.GetAttrLanguagePack();
+            gameData = null;
         }
 
         /// <summary>
@@ -74,6 +85,8 @@ namespace View
 
         public virtual void Show()
         {
+            //推入栈之前调用,推入后栈中(含自身)的界面数
+            stackCountOnPush = mUIMananger.GetStackCount() + 1;
             gameObject.SetActive(true);
             if (isInit)
             {
@@ -84,6 +97,25 @@ namespace View
         public virtual void Hide()
         {
             gameObject.SetActive(false);
+        }
+
+        /// <summary>
+        /// 离开界面;在它之后推入的界面还开着时,等它们都关闭再离开,免得关错界面
+        /// </summary>
+        protected void LeaveWhenOnTop(UnityAction leave)
+        {
+            leaveAction = leave;
+            TryLeave();
+        }
+
+        private void TryLeave()
+        {
+            if (mUIMananger.GetStackCount() > stackCountOnPush)
+            {
+                Invoke("TryLeave", 0.1f);
+                return;
+            }
+            leaveAction();
         }
 
         /// <summary>

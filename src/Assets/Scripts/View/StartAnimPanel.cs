@@ -11,7 +11,6 @@ namespace View
     public class StartAnimPanel : IBaseUI
     {
         private Text Txt_Content;
-        private int StackCount;
 
         public override void InitType()
         {
@@ -21,21 +20,9 @@ namespace View
         public override void OnInit()
         {
             Txt_Content = UnityTools.FindChildComponent<Text>("Txt_Content", transform);
-            StackCount = mUIMananger.GetStackCount();
-            Txt_Content.DOFade(0, 4f).OnComplete(Leave);
-        }
-
-        /// <summary>
-        /// 字幕结束后离开;玩家期间打开了别的界面时,等那个界面关闭再离开,免得关错界面
-        /// </summary>
-        private void Leave()
-        {
-            if (mUIMananger.GetStackCount() > StackCount)
-            {
-                Invoke("Leave", 0.1f);
-                return;
-            }
-            mUIMananger.PopUIPanel();
+            Txt_Content.DOFade(0, 4f).OnComplete(delegate {
+                LeaveWhenOnTop(delegate { mUIMananger.PopUIPanel(); });
+            });
         }
 
         public override void LanguageSet()
