@@ -39,7 +39,9 @@ namespace UnityEngine
             if (!g.self) return;
             var s = new string(' ', depth * 2) + g.name;
             var text = g.GetComponent<Text>();
-            if (text != null) s += ": \"" + OneLine(text.text) + "\"";
+            if (text != null) s += ": \"" + OneLine(text.text) + "\"" + Look(text, g.GetComponent<Shadow>());
+            var image = g.GetComponent<Image>();
+            if (image != null && image.sprite != null) s += " [sprite " + image.sprite.name + "]";
             var button = g.GetComponent<Button>();
             if (button != null) s += button.interactable ? " [button]" : " [button, disabled]";
             var input = g.GetComponent<InputField>();
@@ -53,6 +55,21 @@ namespace UnityEngine
             foreach (var ch in g.rt.children) ShowTree(ch.go, depth + 1, lines);
         }
 
+        // a text's size, style, colour and shadow, where the view or the game set them
+        static string Look(Text t, Shadow shadow)
+        {
+            var parts = new List<string>();
+            if (t.styled)
+            {
+                parts.Add("size " + t.fontSize);
+                parts.Add(t.fontStyle == FontStyle.BoldAndItalic ? "bold italic" : t.fontStyle.ToString().ToLowerInvariant());
+                parts.Add("colour " + Num2(t.color.r) + "/" + Num2(t.color.g) + "/" + Num2(t.color.b));
+            }
+            if (shadow != null) parts.Add("shadow " + Num(shadow.effectDistance.x) + "/" + Num(shadow.effectDistance.y));
+            return parts.Count == 0 ? "" : " (" + string.Join(", ", parts) + ")";
+        }
+
+        static string Num2(float v) { return v.ToString("0.00", CultureInfo.InvariantCulture); }
         static string OneLine(string s) { return (s ?? "").Replace("\r", "").Replace("\n", "\\n"); }
         static string Num(float v) { return v.ToString("0.###", CultureInfo.InvariantCulture); }
 

@@ -9,7 +9,9 @@ namespace UnityEngine.UI
     public abstract class Graphic : MonoBehaviour
     {
         [SerializeField] private Color m_Color = Color.white;
-        public virtual Color color { get { return m_Color; } set { m_Color = value; } }
+        [SerializeField] private bool m_Styled;   // the view or the game set the look: the console shows it
+        public virtual Color color { get { return m_Color; } set { m_Color = value; m_Styled = true; } }
+        internal bool styled { get { return m_Styled; } set { m_Styled = value; } }
         public RectTransform rectTransform { get { return (RectTransform)transform; } }
     }
 
@@ -19,8 +21,8 @@ namespace UnityEngine.UI
         [SerializeField] private int m_FontSize = 14;
         [SerializeField] private FontStyle m_FontStyle = FontStyle.Normal;
         public virtual string text { get { return m_Text; } set { m_Text = value ?? ""; } }
-        public int fontSize { get { return m_FontSize; } set { m_FontSize = value; } }
-        public FontStyle fontStyle { get { return m_FontStyle; } set { m_FontStyle = value; } }
+        public int fontSize { get { return m_FontSize; } set { m_FontSize = value; styled = true; } }
+        public FontStyle fontStyle { get { return m_FontStyle; } set { m_FontStyle = value; styled = true; } }
     }
 
     public class Image : Graphic
