@@ -312,7 +312,6 @@ namespace UnityEngine
     public static class Time
     {
         public static float deltaTime { get { return Engine.DeltaTime; } }
-        public static float time { get { return (float)Engine.time; } }
         public static int frameCount { get { return Engine.frameCount; } }
     }
 

@@ -24,14 +24,12 @@ namespace UnityEngine
         [SerializeField] private float m_Volume = 1f;
         [SerializeField] private bool m_Loop;
         [SerializeField] private bool m_PlayOnAwake = true;
-        private double playedAt = -1;
 
         public AudioClip clip { get { return m_Clip; } set { m_Clip = value; } }
         public float volume { get { return m_Volume; } set { m_Volume = Mathf.Clamp01(value); } }
         public bool loop { get { return m_Loop; } set { m_Loop = value; } }
         public bool playOnAwake { get { return m_PlayOnAwake; } set { m_PlayOnAwake = value; } }
-        public void Play() { playedAt = Engine.time; }
-        public bool isPlaying { get { return playedAt >= 0 && m_Clip != null && (m_Loop || Engine.time - playedAt < m_Clip.length); } }
+        public void Play() { }
     }
 
     public static class Resources
@@ -89,7 +87,7 @@ namespace UnityEngine
             return new AudioClip { length = byteRate > 0 ? data / (float)byteRate : 0f };
         }
 
-        // ---- prefab views (format: see /tmp/spec.md — name, active, position, components, children) -----------------
+        // ---- prefab views (format: name, active, position, components, children) -----------------
 
         static GameObject LoadPrefab(string file, string key)
         {
@@ -251,23 +249,18 @@ namespace UnityEngine
         }
     }
 
-    // reads a local path or file:// URL at once ("file:////root/x" -> "/root/x")
-    public class WWW : IDisposable
+    // reads a local path or file:// URL at once ("file:////a/b" -> "/a/b")
+    public class WWW
     {
         public WWW(string url)
         {
-            this.url = url;
             string path = url;
             if (path.StartsWith("file:", StringComparison.OrdinalIgnoreCase)) path = "/" + path.Substring(5).TrimStart('/');
-            try { bytes = File.ReadAllBytes(path); text = File.ReadAllText(path); }
-            catch (Exception e) { error = e.Message; text = ""; bytes = new byte[0]; }
+            try { text = File.ReadAllText(path); }
+            catch (Exception) { text = ""; }
         }
 
-        public string url { get; }
         public bool isDone { get { return true; } }
         public string text { get; }
-        public byte[] bytes { get; }
-        public string error { get; }
-        public void Dispose() { }
     }
 }

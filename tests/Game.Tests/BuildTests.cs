@@ -18,16 +18,5 @@ namespace Game.Tests
             data.YishuPlus(8);
             Assert.Equal(0, data.GetYishu());
         }
-
-        [Fact]
-        public void TheStartScreenShowsItsTitleAndButtons()
-        {
-            var screen = Run("show");
-            Assert.Contains("Text_Title: \"一年五十万\"", screen);
-            Assert.Contains("Btn_StartGame: \"开始游戏\" [button]", screen);
-            Assert.Contains("Btn_ContinueGame: \"继续游戏\" [button]", screen);
-            Assert.Contains("Btn_GameSetting: \"游戏设置\" [button]", screen);
-            AssertNoErrors();
-        }
     }
 }

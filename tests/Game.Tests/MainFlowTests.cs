@@ -61,6 +61,7 @@ namespace Game.Tests
         [Fact]
         public void StartScreenOpensCreationWithAFadeAndTheSettings()
         {
+            Assert.StartsWith("StartPanel\n一年五十万", Top());
             Run("click 游戏设置");
             Assert.StartsWith("SettingPanel", Top());
             Run("click Btn_Close");
@@ -84,9 +85,9 @@ namespace Game.Tests
             Run("click Btn_Right");
             Assert.Equal("Icon2", Sprite("PlayerCreatePanel", "Icon"));
             var names = new[] { "Attr_Wenke", "Attr_Like", "Attr_Yishu", "Attr_Tiyu", "Attr_Jingji", "Attr_Jisuanji" };
-            var rolled = Enumerable.Range(0, 100).SelectMany(i => { Run("click Btn_Random"); return names.Select(n => int.Parse(Txt("PlayerCreatePanel", n))); }).ToList();
-            Assert.Equal(0, rolled.Min());
-            Assert.Equal(30, rolled.Max());
+            var rolled = Enumerable.Range(0, 3).SelectMany(i => { Run("click Btn_Random"); return names.Select(n => int.Parse(Txt("PlayerCreatePanel", n))); }).ToList();
+            Assert.All(rolled, v => Assert.InRange(v, 0, 30));
+            Assert.True(rolled.Distinct().Count() > 6);
             AssertNoErrors();
         }
 

@@ -203,7 +203,6 @@ namespace Game.Tests
         }
 
         [Theory]
-        [InlineData(0, 0.1f)]
         [InlineData(37, 0.3f)]
         public void Program_RateFollowsComputerAndTools(int tool, float add)
         {

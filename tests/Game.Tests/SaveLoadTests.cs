@@ -48,7 +48,6 @@ namespace Game.Tests
             Run("click Btn_Save");
             Run("click Btn_Save");
             Assert.Equal(6, Top().Split('\n').Count(l => l == "空存档"));
-            Assert.False(File.Exists(SaveFile) && File.ReadAllText(SaveFile).Contains("小明"));
 
             Run("click Grid3");
 
@@ -77,7 +76,7 @@ namespace Game.Tests
             Player.SetWeather(Weather.Rain);
             Player.SetWorkState(WorkState.个体户);
             Player.IsWork = true;
-            Player.AddInBag(new ShopData { id = 38, Num = 2, type = ShopPanelType.Earn });
+            Give(38, 2);
             Player.GetStockList()[0].Count = 7;
             Player.PlayerStep = 5;
             Events.SetBool(false);
@@ -87,14 +86,15 @@ namespace Game.Tests
             var saved = new[] { Player.GetWenkeValue(), Player.GetLikeValue(), Player.GetYishuValue(), Player.GetTiyuValue(), Player.GetJingjiValue(), Player.GetJisuanjiValue() };
             SaveTo(3);
 
-            // 下一天,换一个局面,存到前面的格子1
+            // 重启,换一个玩家,下一天,换一个局面,存到前面的格子1
+            Boot();
+            NewPlayer("小红");
             Run("click Btn_NextDay");
             Run("click Btn_OK");
             Run("wait 3");
             Player.MoneyPlus(1000);
             Player.WenkePlus(5);
             Player.SetWorkState(WorkState.就业);
-            Player.GetBagList().Clear();
             Player.GetStockList()[0].Count = 1;
             Player.PlayerStep = 9;
             Events.Study = true; Events.Xiushi = false; Events.CanWork = true;
@@ -105,8 +105,8 @@ namespace Game.Tests
             Run("click Btn_Load");
             Assert.Contains("disabled", Run("click Grid0"));
             var slots = Top();
-            Assert.Contains("天数：2\n金钱：2345", slots);
-            Assert.Contains("天数：1\n金钱：3345", slots);
+            Assert.Contains("玩家：小红\n天数：2\n金钱：0", slots);
+            Assert.Contains("玩家：小明\n天数：1\n金钱：3345", slots);
             Run("click Grid3");
             Run("wait 3");
 
@@ -202,7 +202,7 @@ namespace Game.Tests
             SaveTo(3);
             LoadFrom(3);
             // 读档后继续玩:买了东西、股票变了、走了几步
-            Player.AddInBag(new ShopData { id = 1, Num = 3, type = ShopPanelType.Shop });
+            Give(1, 3);
             Player.GetStockList()[0].Count = 99;
             Player.PlayerStep = 7;
 

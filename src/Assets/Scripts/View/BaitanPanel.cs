@@ -12,10 +12,31 @@ namespace View
     /// </summary>
     public class BaitanPanel : IBaseUI
     {
-        private Text Txt_Title, Txt_Money, Txt_Time, Txt_Choose, Txt_SellName, Txt_Num, Txt_Over;
-        private Button Btn_Shuma, Btn_Zahuo, Btn_Next, Btn_Bag, Btn_Sell, Btn_SellExit, Btn_BagClose, Btn_Over;
+        private Text Txt_Title;
+        private Text Txt_Money;
+        private Text Txt_Time;
+        private Text Txt_Choose;
+        private Text Txt_SellName;
+        private Text Txt_Num;
+        private Text Txt_Over;
+
+        private Button Btn_Shuma;
+        private Button Btn_Zahuo;
+        private Button Btn_Next;
+        private Button Btn_Bag;
+        private Button Btn_Sell;
+        private Button Btn_SellExit;
+        private Button Btn_BagClose;
+        private Button Btn_Over;
+
         private Slider Sli_Num;
-        private GameObject Map, Shop, SellPanel, Bag, Over;
+
+        private GameObject Map;
+        private GameObject Shop;
+        private GameObject SellPanel;
+        private GameObject Bag;
+        private GameObject Over;
+
         private Control_BaitanPanel control_baitanPanel;
 
         public override void InitType()

@@ -11,7 +11,16 @@ namespace View
     public class EarnPanel : IBaseUI
     {
         private Text Txt_Title;
-        private Button Btn_Baitan, Btn_Shufa, Btn_Chaogu, Btn_Tiyu, Btn_MaiChange, Btn_Shuxue, Btn_Waibao, Btn_Close;
+
+        private Button Btn_Baitan;
+        private Button Btn_Shufa;
+        private Button Btn_Chaogu;
+        private Button Btn_Tiyu;
+        private Button Btn_MaiChange;
+        private Button Btn_Shuxue;
+        private Button Btn_Waibao;
+        private Button Btn_Close;
+
         private Control_EarnPanel control_earnPanel;
 
         public override void InitType()
