@@ -213,5 +213,71 @@ namespace Game.Tests
             Assert.Equal(0, Player.PlayerStep);
             AssertNoErrors();
         }
+
+        [Fact]
+        public void SavingToAnotherSlotAfterALoadLeavesTheLoadedSlotAsSaved()
+        {
+            NewPlayer();
+            Give(8, 2);
+            Player.GetStockList()[0].Count = 2;
+            SaveTo(3);
+            LoadFrom(3);
+            // 读档后继续玩:买纸巾、再买泡面、加仓,存到格子1
+            Give(7, 3);
+            Give(8, 4);
+            Player.GetStockList()[0].Count += 5;
+            SaveTo(1);
+
+            var slot3 = Newtonsoft.Json.Linq.JObject.Parse(File.ReadAllText(SaveFile))["JsonList"].First(s => (int)s["id"] == 3);
+            Assert.Equal("泡面:2", string.Join(",", slot3["BagList"].Select(b => b["ShopName"] + ":" + b["Num"])));
+            Assert.Equal(2, (int)slot3["StockList"][0]["Count"]);
+            LoadFrom(3);
+            Assert.Equal("泡面:2", string.Join(",", Player.GetBagList().Select(b => b.ShopName + ":" + b.Num)));
+            Assert.Equal(2, Player.GetStockList()[0].Count);
+            AssertNoErrors();
+        }
+
+        [Fact]
+        public void AWorkBanOrAClosedMarketSurvivesTheLoadAndEndsOnItsDay()
+        {
+            NewPlayer("打工禁");
+            Events.SetCantWorkdTarget(2);
+            Events.CantWorkCount = 1;
+            SaveTo(0);
+            Boot();
+            NewPlayer("休市");
+            Give(23);
+            Events.Xiushi = true;
+            Events.SetXiushiTarget(3);
+            Events.XiuShiCount = 1;
+            SaveTo(1);
+
+            Boot();
+            Run("click Btn_ContinueGame");
+            Run("wait 1");
+            Run("click Grid0");
+            Run("wait 3");
+            Assert.Equal(new[] { "UIPool", "MainPanel" }, Run("show").Split('\n').Where(l => !l.StartsWith(" ")));
+            Run("click Btn_PartTime");
+            Assert.Contains("城管来检查了", Top());
+            Run("click Btn_OK");
+            for (int day = 0; day < 2; day++) { Run("click Btn_NextDay"); Run("click Btn_OK"); Run("wait 3"); }
+            Assert.True(Events.CanWork);
+
+            Run("click Btn_Save");
+            Run("click Btn_Load");
+            Run("click Grid1");
+            Run("wait 3");
+            Run("click Btn_Earn");
+            Run("click Btn_Chaogu");
+            Assert.Contains("股市休市期间无法炒股", Top());
+            Assert.True(Events.Xiushi);
+            Run("click Btn_OK");
+            Run("click Btn_Close");
+            Run("wait 1");
+            for (int day = 0; day < 3; day++) { Run("click Btn_NextDay"); Run("click Btn_OK"); Run("wait 3"); }
+            Assert.False(Events.Xiushi);
+            AssertNoErrors();
+        }
     }
 }

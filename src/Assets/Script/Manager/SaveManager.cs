@@ -54,8 +54,7 @@ namespace Manager
 
         public SaveData LoadData(int id)
         {
-            SaveList = JsonControl.GetInstance().LoadJsonWriteData<SaveData>(SaveJsonName);
-            return SaveList.Find(s => s.id == id);
+            return JsonControl.GetInstance().LoadJsonWriteData<SaveData>(SaveJsonName).Find(s => s.id == id);
         }
         #endregion
 

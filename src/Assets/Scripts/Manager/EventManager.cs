@@ -122,10 +122,9 @@ namespace Manager
         {
             BtnShow = data.BtnShow;
             Xiushi = data.Xiushi;
-            XiuShiCount = data.XiushiCount;
             SetXiushiTarget(data.XiushiTarget);
+            XiuShiCount = data.XiushiCount;
             CanWork = data.CanWork;
-            CantWorkCount = data.CanWorkCount;
             if(!canWork)
             {
                 SetCantWorkdTarget(data.CanWorkTarget);
@@ -134,6 +133,7 @@ namespace Manager
             {
                 CantWorkTarget = 0;
             }
+            CantWorkCount = data.CanWorkCount;
             Study = data.Study;
         }
 
