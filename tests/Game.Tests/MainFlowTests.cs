@@ -343,5 +343,21 @@ namespace Game.Tests
             Assert.Contains("A fulfilling day: every attribute +", Top());
             AssertNoErrors();
         }
+
+        [Fact]
+        public void TheGuideReopenedAfterSwitchingToEnglishShowsItsPageInEnglish()
+        {
+            NewPlayer();
+            Run("click Btn_Introduce");
+            Run("click Btn_3");
+            Run("click Btn_Close");
+            Run("click Btn_Setting");
+            Run("set Sel_Language 1");
+            Run("click Btn_Close");
+            Run("click Btn_Introduce");
+            Assert.Equal("Study & videos", Txt("IntroducePanel", "Txt_Title2"));
+            Assert.StartsWith("Study: every attribute has 7 courses", Txt("IntroducePanel", "Txt_Content"));
+            AssertNoErrors();
+        }
     }
 }

@@ -330,5 +330,25 @@ namespace Game.Tests
             Assert.Equal(0, Player.GetStockList()[0].Count);
             AssertNoErrors();
         }
+
+        [Fact]
+        public void TheBagReopenedAfterLoadingListsTheLoadedItemsAndEachDrinkUsedCounts()
+        {
+            Give(38, 3);
+            Do("click Btn_Save", "click Btn_Save", "click Grid0", "click Btn_Exit");
+            Boot();
+            NewPlayer();
+            Give(7, 2);
+            Do("click Btn_Shop", "click Btn_3", "click Btn_Close");
+            Do("click Btn_Save", "click Btn_Load", "click Grid0", "wait 3", "click Btn_Shop");
+            var bag = Run("show");
+            Assert.Contains("Txt_Title: \"能量饮料\"\n        Txt_Num: \"3\"", bag);
+            Assert.DoesNotContain("纸巾", bag);
+            Do("click BagAttr(Clone) 1", "click Btn_OK", "click Btn_Close", "click Btn_Shop");
+            Do("click BagAttr(Clone) 1", "click Btn_OK", "click BagAttr(Clone) 1", "click Btn_OK");
+            Assert.Equal(12, Player.GetActionPoint());
+            Assert.Empty(Player.GetBagList());
+            AssertNoErrors();
+        }
     }
 }

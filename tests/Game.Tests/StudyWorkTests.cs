@@ -203,5 +203,25 @@ namespace Game.Tests
             Assert.False(Player.IsWork);
             AssertNoErrors();
         }
+
+        [Fact]
+        public void StudyVideosAndWorkReopenedAfterSwitchingToEnglishListEnglishNames()
+        {
+            NewPlayer();
+            foreach (var panel in new[] { "Btn_Study", "Btn_Video", "Btn_PartTime" }) { Run("click " + panel); Run("click Btn_Close"); }
+            Run("click Btn_Setting");
+            Run("set Sel_Language 1");
+            Run("click Btn_Close");
+            Run("click Btn_Study");
+            Assert.Contains("Read the newspaper", Screen());
+            Run("click Btn_Close");
+            Run("click Btn_Video");
+            Assert.Contains("History documentary", Screen());
+            Run("click Btn_Close");
+            Run("click Btn_PartTime");
+            Run("click WorkAttr(Clone) 1");
+            Assert.Contains("Txt_Name: \"Flyer distributor\"", Run("show"));
+            AssertNoErrors();
+        }
     }
 }

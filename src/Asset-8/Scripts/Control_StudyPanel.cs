@@ -58,7 +58,7 @@ namespace Control
 
         public void OnTypeChange(GameEnum.AttrType type)
         {
-            if (type == NowType)
+            if (type == NowType && AttrJson == studyPanel.GameData)
                 return;
             else NowType = type;
             if (AttrJson == null || AttrJson != studyPanel.GameData)

@@ -34,7 +34,7 @@ namespace Control
 
         public void SwitchType(GameEnum.AttrType type)
         {
-            if(CurrentType == type)
+            if(CurrentType == type && AttrList == videoPanel.GameData)
             {
                 return;
             }

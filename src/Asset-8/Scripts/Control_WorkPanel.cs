@@ -32,10 +32,6 @@ namespace Control
 
         public void OnTypeChange(GameEnum.WorkType type)
         {
-            if (CurrentType == type)
-            {
-                return;
-            }
             Datas = mFacade.ReturnNeedAttrPanelLanguagePack<WorkData>(GameEnum.GameUIPanel.WorkPanel);
 
             CurrentType = type;

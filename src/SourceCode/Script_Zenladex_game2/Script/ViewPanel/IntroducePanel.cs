@@ -26,6 +26,7 @@ namespace View
 		private Button Btn_Close;
 
 		private List<IntroduceData> IntroduceJson;		
+		private int page;//当前显示的介绍页
 		public override void InitType()
 		{
 			_UIPanelType = GameEnum.GameUIPanel.IntroducePanel;
@@ -66,6 +67,8 @@ namespace View
 			Btn_7.GetComponentInChildren<Text>().text = language.ComponentText[7];
 			Btn_8.GetComponentInChildren<Text>().text = language.ComponentText[8];
 			IntroduceJson = mFacade.ReturnNeedAttrPanelLanguagePack<IntroduceData>(GameEnum.GameUIPanel.IntroducePanel);
+			Txt_Title2.text = IntroduceJson[page].Title;
+			Txt_Content.text = IntroduceJson[page].Content;
 		}
 
 	
@@ -93,6 +96,7 @@ namespace View
         {
 			btn.onClick.AddListener(delegate {
 				mFacade.PlayEffectSound("Button");
+				page = index;
 				 Txt_Title2.text = IntroduceJson[index].Title;
 				Txt_Content.text = IntroduceJson[index].Content;
 			});
