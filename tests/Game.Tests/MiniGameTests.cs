@@ -135,6 +135,33 @@ namespace Game.Tests
             AssertNoErrors();
         }
 
+        [Theory]
+        [InlineData(511)]   // 第5关庄家爆牌
+        [InlineData(806)]   // 第5关点数比庄家大
+        public void Cards_FifthWinEndsWithTheResultPaidOnce(int seed)
+        {
+            NewPlayer();
+            Give(31);
+            Earn("Btn_Shuxue", seed);
+            for (int level = 1; level < 5; level++)
+            {
+                Run("click Btn_No");
+                Run("click Btn_Continue");
+            }
+            int money = Player.GetMoney();
+            Run("click Btn_No");
+            Run("wait 0.5");
+            Assert.Contains("恭喜你通过了全部关卡！", Top());
+            Run("wait 2");
+
+            Assert.Contains("游戏结束，结算奖金\n关卡：5\n奖金：250", Top());
+            Assert.Equal(money + 250, Player.GetMoney());
+            Run("click Btn_Exit");
+            Assert.StartsWith("MainPanel", Top());
+            Assert.Equal(money + 250, Player.GetMoney());
+            AssertNoErrors();
+        }
+
         [Fact]
         public void Cards_NextLevelWaitsForTheRoundAndABustEndsWithNothing()
         {

@@ -113,7 +113,8 @@ namespace Control {
                 else if(curreGameState == GameState.Win)
                 {
                     mathPanel.SetMessageShow(Language[6]);
-                    break;
+                    Money = 50 * Level;
+                    curreGameState = GameState.Over;
                 }
             }
             
@@ -140,6 +141,10 @@ namespace Control {
             {
                 mathPanel.SetMessageShow(Language[8]);
                 curreGameState = GameState.Wait;
+                if (level == 5)
+                {
+                    curreGameState = GameState.Win;
+                }
                 OpenCard();
             }
             else
