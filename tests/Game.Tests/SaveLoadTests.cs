@@ -264,10 +264,7 @@ namespace Game.Tests
             for (int day = 0; day < 2; day++) { Run("click Btn_NextDay"); Run("click Btn_OK"); Run("wait 3"); }
             Assert.True(Events.CanWork);
 
-            Run("click Btn_Save");
-            Run("click Btn_Load");
-            Run("click Grid1");
-            Run("wait 3");
+            LoadFrom(1);
             Run("click Btn_Earn");
             Run("click Btn_Chaogu");
             Assert.Contains("股市休市期间无法炒股", Top());
