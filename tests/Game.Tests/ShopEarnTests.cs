@@ -350,5 +350,30 @@ namespace Game.Tests
             Assert.Empty(Player.GetBagList());
             AssertNoErrors();
         }
+
+        [Fact]
+        public void TheShopReopenedAfterSwitchingToEnglishListsAndSellsEnglishGoods()
+        {
+            Do("click Btn_Shop", "click Btn_Close", "click Btn_Setting", "set Sel_Language 1", "click Btn_Close", "click Btn_Shop");
+            Assert.Contains("Txt_Name: \"Tissues\"", Run("show"));
+            Buy(7, 1);
+            Run("click Btn_3");
+            Assert.Contains("Txt_Title: \"Tissues\"", Run("show"));
+            AssertNoErrors();
+        }
+
+        [Fact]
+        public void LoadingASaveWithAnEmptyBagLeavesNoItemOfTheOtherGameInTheBag()
+        {
+            Do("click Btn_Save", "click Btn_Save", "click Grid0", "click Btn_Exit");
+            Give(7, 2);
+            Give(38);
+            Do("click Btn_Shop", "click Btn_3", "click Btn_Close");
+            Do("click Btn_Save", "click Btn_Load", "click Grid0", "wait 3", "click Btn_Shop");
+            var bag = Run("show");
+            Assert.Contains("Txt_Tips: \"背包里什么也没有\"", bag);
+            Assert.DoesNotContain("BagAttr", bag);
+            AssertNoErrors();
+        }
     }
 }

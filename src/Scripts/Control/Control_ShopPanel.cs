@@ -46,11 +46,6 @@ namespace Control
         #region 按钮
         public void OnTypeChange(GameEnum.ShopPanelType type)
         {
-            if (CurrentType == type)
-            {
-                return;
-            }
-
             CurrentType = type;
             
             if(CurrentType == GameEnum.ShopPanelType.Bag)

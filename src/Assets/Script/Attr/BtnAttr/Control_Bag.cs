@@ -107,14 +107,6 @@ public class Control_Bag : BaseControl
     {
         GameFacade._Instance.PlayEffectSound("Button");
         BagData = playerManager.GetBagList();
-        if (BagData.Count <= 0)
-        {
-            Tips.gameObject.SetActive(true);
-            return false;
-        }
-
-        Tips.gameObject.SetActive(false);
-
         if (Bag.Count > 0)
         {
             foreach(BagAttr attr in Bag)
@@ -123,6 +115,14 @@ public class Control_Bag : BaseControl
             }
             Bag.Clear();
         }
+        if (BagData.Count <= 0)
+        {
+            Tips.gameObject.SetActive(true);
+            return false;
+        }
+
+        Tips.gameObject.SetActive(false);
+
         return true;
     }
 
