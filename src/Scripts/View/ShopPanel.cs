@@ -149,9 +149,9 @@ namespace View
             Txt_Buy.text = language.ComponentText[4];
             Txt_Num.text = language.ComponentText[5];
             Txt_Tips.text = language.ComponentText[6];
-            control_ShopPanel.OnTypeChange(CurrentType);
-
             control_ShopPanel.LanguageSwitch();
+
+            control_ShopPanel.OnTypeChange(CurrentType);
         }
 
         /// <summary>

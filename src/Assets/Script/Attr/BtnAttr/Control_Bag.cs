@@ -153,7 +153,6 @@ public class Control_Bag : BaseControl
             }
         }
         playerManager.SetBagList(BagData);
-        if (gameObject.activeSelf) BtnAllClick();//背包开着时重新列出,格子里是背包现在的物品
     }
 
 }
