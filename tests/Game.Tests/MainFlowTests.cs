@@ -172,9 +172,12 @@ namespace Game.Tests
             Run("click Btn_OK");
             Events.SetBool(true);
             before = Attrs();
-            RollOnto(3, 1);
-            Assert.True(Attrs() > before);
-            Assert.Contains(Attr(13, 21), Top());
+            seed = SeedFor(22, e => e == 0);
+            RollOnto(3, seed);
+            UnityEngine.Random.InitState(seed); UnityEngine.Random.Range(1, 7); UnityEngine.Random.Range(0, 22);
+            r = UnityEngine.Random.Range(1, 5);
+            Assert.Equal(before + r, Attrs());
+            Assert.Contains(Attr(13, 0) + r, Top());
             Run("click Btn_OK");
             Events.SetBool(true);
             RollOnto(1, SeedFor(28, e => e == 1));
@@ -340,7 +343,7 @@ namespace Game.Tests
             Assert.Equal("Next day", Txt("MainPanel", "Btn_NextDay"));
             Run("click Btn_OK");
             Run("click Btn_Close");
-            RollOnto(3, 1);
+            RollOnto(3, SeedFor(22, e => e == 21));
             Assert.Contains("A fulfilling day: every attribute +", Top());
             AssertNoErrors();
         }

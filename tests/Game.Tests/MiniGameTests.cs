@@ -30,6 +30,7 @@ namespace Game.Tests
         [Theory]
         [InlineData(0, 0, 3, 200)]
         [InlineData(100, 30, 2, 500)]   // 不带道具 30 时体育 101 只能第三
+        [InlineData(150, 0, 2, 500)]    // 体育 151 与绿星几乎同速,落后红星
         [InlineData(300, 0, 1, 1000)]
         public void Race_PlaceAtTheFinishSetsThePrize(int tiyu, int tool, int place, int prize)
         {
@@ -91,6 +92,32 @@ namespace Game.Tests
             Assert.Equal((int)((points / 500) * 2.0f * (0.5f + Player.GetYishuValue() * 0.03f)), pay);
             Assert.True(pay > 0);
             Assert.Equal(money + pay, Player.GetMoney());
+            AssertNoErrors();
+        }
+
+        [Fact]
+        public void Sing_AButtonTakenBackFromThePoolScoresFromZero()
+        {
+            NewPlayer();
+            Give(19);
+            Earn("Btn_MaiChange");
+            Run("click Btn_Start");
+            Run("wait 4.1");
+            int start = Time.frameCount;
+            int hits = 0;
+            while (Time.frameCount - start < 600)
+            {
+                if (GameObject.Find("SingButton(Clone)") == null)
+                {
+                    Run("wait 0.01");
+                    continue;
+                }
+                int before = Number(@"得分：(\d+)");
+                Run("click SingButton(Clone)");   // 一出现就点:只长了一两帧
+                hits++;
+                Assert.InRange(Number(@"得分：(\d+)") - before, 0, 4);
+            }
+            Assert.True(hits > 10);
             AssertNoErrors();
         }
 
@@ -168,7 +195,7 @@ namespace Game.Tests
             NewPlayer();
             Give(31);
             Give(34);
-            Earn("Btn_Shuxue");
+            Earn("Btn_Shuxue", 5);
             int money = Player.GetMoney();
             Run("click Btn_Continue");
             Assert.Contains("这一局还没有结束，不能进入下一关！", Top());
@@ -180,9 +207,13 @@ namespace Game.Tests
                 cards++;
             }
             Assert.Equal(cards, GameObject.Find("CardXian").transform.childCount);
+            Run("click Btn_No");    // 庄家也爆牌
+            Assert.True(Number(@"庄家：(\d+)点") > 21);
+            Run("click Btn_Continue");
             Run("wait 1");
 
             Assert.Contains("关卡：1\n奖金：0", Top());
+            Assert.DoesNotContain("关卡：2", Top());
             Assert.Equal(money, Player.GetMoney());
             AssertNoErrors();
         }

@@ -285,6 +285,9 @@ namespace Game.Tests
             var before = Run("show");
             Assert.Contains("刷新倒计时：23s", before);
             var price = int.Parse(Field(before, "Stock1\n\\s*Txt_Name: \"星辰科技\"\n\\s*Txt_Price: \"(\\d+)\""));
+            Do("click Btn_Buy 1", "type Buy_Num", "click Btn_Buy 11");    // 数量清空
+            Assert.Null(GameObject.Find("BuyPanel"));
+            Assert.Equal(10000, Player.GetMoney());
             Do("click Btn_Buy 1", "type Buy_Num 2", "click Btn_Buy 11");
             Assert.Equal(10000 - 2 * price, Player.GetMoney());
             Run("wait 25");
@@ -295,6 +298,9 @@ namespace Game.Tests
             Assert.Contains("Txt_BuyPrice: \"" + price + "\"", mine);
             Assert.Contains("Txt_NowPrice: \"" + now + "\"", mine);
             Assert.Contains("Txt_HaveCount: \"2\"", mine);
+            Do("click Btn_Sell", "type Buy_Num 一", "click Btn_Buy 11");
+            Assert.Null(GameObject.Find("BuyPanel"));
+            Assert.Contains("Txt_HaveCount: \"2\"", Run("show"));
             Do("click Btn_Sell", "type Buy_Num 1", "click Btn_Buy 11");
             Assert.Contains("股票卖出成功，获得 " + now + " 元！", Top());
             Assert.Equal(10000 - 2 * price + now, Player.GetMoney());

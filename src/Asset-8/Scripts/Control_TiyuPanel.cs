@@ -95,12 +95,12 @@ namespace Control
         {
             if (d1 > 0 && d2 > 0 && d3 > 0)
             {
-                if (d1 < d2 && d2 < d3)
+                if (d1 < d3 && d2 < d3)
                 {
                     Mingci = 3;
                     Money = 200;
                 }
-                else if (d1 < d3 && d3 < d2)
+                else if (d1 < d3 || d2 < d3)
                 {
                     Mingci = 2;
                     Money = 500;

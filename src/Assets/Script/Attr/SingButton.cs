@@ -23,6 +23,7 @@ public class SingButton : MonoBehaviour
 
     private void OnEnable()
     {
+        Point = 0;
         transform.localScale = Vector3.zero;
         StartCoroutine(ScaleAdd());
     }

@@ -44,7 +44,8 @@ namespace Manager
             else
             {
                 mfacade.ShowMessagePanel(1, 0);
-                SetLanguage(x);
+                currentLanguage = x;
+                if (x != language) SetLanguage(x);
                 return;
             }
         }

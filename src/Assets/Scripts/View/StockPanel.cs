@@ -99,7 +99,7 @@ namespace View
         {
             Btn_Buy.onClick.RemoveAllListeners();
             Btn_Buy.onClick.AddListener(() => {
-                control_stockPanel.BuyStock(id, int.Parse(Buy_Num.text));
+                if (int.TryParse(Buy_Num.text, out int num)) control_stockPanel.BuyStock(id, num);
                 control_stockPanel.Pause = false;
                 BuyPanel.SetActive(false);
             });
@@ -122,7 +122,7 @@ namespace View
         {
             Btn_Buy.onClick.RemoveAllListeners();
             Btn_Buy.onClick.AddListener(() => {
-                control_stockPanel.SellStock(id, int.Parse(Buy_Num.text));
+                if (int.TryParse(Buy_Num.text, out int num)) control_stockPanel.SellStock(id, num);
                 control_stockPanel.InitMyStock();
                 control_stockPanel.Pause = false;
                 BuyPanel.SetActive(false);
@@ -197,6 +197,11 @@ namespace View
         private void OnDisable()
         {
             BuyPanel.SetActive(false);
+        }
+
+        private void OnDestroy()
+        {
+            PlayerData.event_PlayerData -= MoneyData;
         }
     }
 }

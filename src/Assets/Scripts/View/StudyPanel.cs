@@ -161,5 +161,10 @@ namespace View
         }
 
 
+        private void OnDestroy()
+        {
+            GameSystemData.event_SystemData -= RegisterActionData;
+            PlayerData.event_PlayerData -= RegisterMoneyData;
+        }
     }
 }

@@ -130,5 +130,10 @@ namespace View
         {
             Txt_Current.text = language.ComponentText[1] + TypeString(currentAttrType);
         }
+
+        private void OnDestroy()
+        {
+            GameSystemData.event_SystemData -= RegisterActionData;
+        }
     }
 }

@@ -164,5 +164,9 @@ namespace View
         }
 
 
+        private void OnDestroy()
+        {
+            GameSystemData.event_SystemData -= RegisterActionData;
+        }
     }
 }

@@ -8,7 +8,7 @@ namespace Control
         private int r;
         public override void HandleEvent()
         {
-            int Index = 21;
+            int Index = Random.Range(0, ck.Count);
             r = Random.Range(1, 5);
             ck[Index].Invoke();
             mFacade.ShowEventMessage(Language[(int)GameEnum.Event.BlueHandle].AttrTypeValue[Index] + r);

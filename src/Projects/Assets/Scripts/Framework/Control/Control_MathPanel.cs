@@ -91,7 +91,7 @@ namespace Control {
             {
                 mathPanel.SetMessageShow(Language[3]);
             }
-            else
+            else if (curreGameState == GameState.Wait)
             {
                 mathPanel.SetMessageShow(Language[4]);
                 Money = 50 * Level;
@@ -137,7 +137,7 @@ namespace Control {
                 mathPanel.SetMessageShow(Language[7]);
                 Level1_3AI();
             }
-            else if (ZPoint > 21)
+            else if (ZPoint > 21 && XPoint < 22)
             {
                 mathPanel.SetMessageShow(Language[8]);
                 curreGameState = GameState.Wait;

@@ -135,5 +135,10 @@ namespace View
 			}
 		}
 
+		private void OnDestroy()
+		{
+			GameSystemData.event_SystemData -= RegisterSystemDataEvent;
+			GameSystemData.event_SystemData -= RegisterWeatherDataEvent;
+		}
 	}
 }

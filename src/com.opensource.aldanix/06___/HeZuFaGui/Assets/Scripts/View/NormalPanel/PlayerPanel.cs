@@ -126,5 +126,10 @@ namespace View
             RegisterImageEvent(Player_Icon, "Icon", kv);
         }
         
+        private void OnDestroy()
+        {
+            Model.PlayerData.event_PlayerData -= RegisterPlayerEvent;
+            Model.GameSystemData.event_SystemData -= RegisterSystemData;
+        }
     }
 }
