@@ -38,7 +38,7 @@ namespace Control
 
         public void PartTimeClick()
         {
-            mFacade.PlayEffectSound("Button");
+            mFacade.PlayEffectSound(EffectClip.Button);
             if (!eventManager.CanWork)
             {
                 mFacade.ShowMessagePanel(27, 0);
@@ -53,7 +53,7 @@ namespace Control
         }
         public void EarnClick()
         {
-            mFacade.PlayEffectSound("Button");
+            mFacade.PlayEffectSound(EffectClip.Button);
             if (!eventManager.CanWork)
             {
                 mFacade.ShowMessagePanel(31, 0);
@@ -68,7 +68,7 @@ namespace Control
         }
         public void StudyEventClick()
         {
-            mFacade.PlayEffectSound("Button");
+            mFacade.PlayEffectSound(EffectClip.Button);
             if (!eventManager.Study)
             {
                 mFacade.ShowMessagePanel(29, 0);
@@ -78,7 +78,7 @@ namespace Control
         }
         public void VideoEventClick()
         {
-            mFacade.PlayEffectSound("Button");
+            mFacade.PlayEffectSound(EffectClip.Button);
             if (!eventManager.Study)
             {
                 mFacade.ShowMessagePanel(29, 0);
