@@ -9,7 +9,7 @@ namespace Control
 {
     public class Control_TiyuPanel : BaseControl
     {
-        int i = 4;
+        int Countdown = 4;
 
         int Mingci = 3;
 
@@ -54,15 +54,15 @@ namespace Control
             Txt_Num.gameObject.SetActive(true);
             Txt_Num.transform.localScale = new Vector3(2, 2, 2);
             Txt_Num.transform.DOScale(1, 1);
-            i--;
-            Txt_Num.text = i.ToString();
-            if (i == -1)
+            Countdown--;
+            Txt_Num.text = Countdown.ToString();
+            if (Countdown == -1)
             {
                 Txt_Num.gameObject.SetActive(false);
                 StarMove();
             }else
             {
-                mFacade.PlayEffectSound("Daojishi");
+                mFacade.PlayEffectSound(GameEnum.EffectClip.Daojishi);
                 Invoke("Daojishi", 1);
             }
 
@@ -73,10 +73,10 @@ namespace Control
         {
             if(Time.frameCount % 50 == 0)
             {
-                float value1 = Vector3.Distance(new Vector3(RedStar.localPosition.x, 0), new Vector3(4.9f, 0));
-                float value2 = Vector3.Distance(new Vector3(GreenStar.localPosition.x, 0), new Vector3(4.9f, 0));
-                float value3 = Vector3.Distance(new Vector3(MyStar.localPosition.x, 0), new Vector3(4.9f, 0));
-                CurrentRank(System.Math.Round(value1), System.Math.Round(value2), System.Math.Round(value3));
+                float redDistance = Vector3.Distance(new Vector3(RedStar.localPosition.x, 0), new Vector3(4.9f, 0));
+                float greenDistance = Vector3.Distance(new Vector3(GreenStar.localPosition.x, 0), new Vector3(4.9f, 0));
+                float myDistance = Vector3.Distance(new Vector3(MyStar.localPosition.x, 0), new Vector3(4.9f, 0));
+                CurrentRank(System.Math.Round(redDistance), System.Math.Round(greenDistance), System.Math.Round(myDistance));
             }
 
         }
@@ -91,16 +91,16 @@ namespace Control
             });
         }
 
-        private void CurrentRank(double d1,double d2,double d3)
+        private void CurrentRank(double redDistance,double greenDistance,double myDistance)
         {
-            if (d1 > 0 && d2 > 0 && d3 > 0)
+            if (redDistance > 0 && greenDistance > 0 && myDistance > 0)
             {
-                if (d1 < d3 && d2 < d3)
+                if (redDistance < myDistance && greenDistance < myDistance)
                 {
                     Mingci = 3;
                     Money = 200;
                 }
-                else if (d1 < d3 || d2 < d3)
+                else if (redDistance < myDistance || greenDistance < myDistance)
                 {
                     Mingci = 2;
                     Money = 500;
@@ -116,7 +116,7 @@ namespace Control
 
         private void OnDisable()
         {
-            i = 4;
+            Countdown = 4;
             MyStar.localPosition = OriginalPos[0];
             GreenStar.localPosition = OriginalPos[1];
             RedStar.localPosition = OriginalPos[2];
