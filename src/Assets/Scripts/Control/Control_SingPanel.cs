@@ -21,7 +21,7 @@ namespace Control
 
         Text Txt_Num;
 
-        int i = 4;
+        int Countdown = 4;
 
         float Interval = 0;
 
@@ -63,11 +63,11 @@ namespace Control
             Txt_Num.transform.DOScale(1, 1.0f);
   
 
-            i--;
+            Countdown--;
 
-            Txt_Num.text = i.ToString();
+            Txt_Num.text = Countdown.ToString();
 
-            if(i == -1)
+            if(Countdown == -1)
             {
                 Txt_Num.gameObject.SetActive(false);
 
@@ -91,9 +91,9 @@ namespace Control
             {
                 yield return new WaitForSeconds(0.5f);
 
-                int randomMonster = Random.Range(MinCount, MaxCount);
+                int buttonCount = Random.Range(MinCount, MaxCount);
 
-                for (int i = 0; i < randomMonster; i++)
+                for (int i = 0; i < buttonCount; i++)
                 {
                     GameObject singButton = GameObjectPool._Instance.GetObject(3);
 
@@ -109,9 +109,7 @@ namespace Control
 
                     singButton.GetComponent<SingButton>().SetCallBack(ClickCallBack, SetNoClick);
 
-                    float a = Random.Range(0.1f, 0.6f - Interval);
-
-                    yield return new WaitForSeconds(a);
+                    yield return new WaitForSeconds(Random.Range(0.1f, 0.6f - Interval));
                 }
             }
 
@@ -136,7 +134,7 @@ namespace Control
 
                 yield return new WaitForSeconds(1);
             }
-            mFacade.ChangeBackgroundMusic("Background");
+            mFacade.ChangeBackgroundMusic(StaticAndConstData.AUDIO_BACKGROUND_MUSIC);
 
             ReturnAddValue();
 
@@ -252,7 +250,7 @@ namespace Control
             MaxCombo = 0;
             CurrentNandu = 1;
             GameTime = 0;
-            i = 4;
+            Countdown = 4;
             TotalPoint = 0;
         }
     }
