@@ -16,7 +16,7 @@ namespace Control
 
         bool IsBold;
 
-        bool IsIn;
+        bool IsItalic;
 
         float R;
 
@@ -31,7 +31,7 @@ namespace Control
 
         Slider Sli_I;
 
-        Slider Sli_B;
+        Slider Sli_Bold;
 
         Slider Sli_Shadow;
 
@@ -60,7 +60,7 @@ namespace Control
 
             Sli_Size = UnityTools.FindChildComponent<Slider>("Sli_Size",transform);
             Sli_I = UnityTools.FindChildComponent<Slider>("Sli_I", transform);
-            Sli_B = UnityTools.FindChildComponent<Slider>("Sli_Bold",transform);
+            Sli_Bold = UnityTools.FindChildComponent<Slider>("Sli_Bold",transform);
             Sli_Shadow=UnityTools.FindChildComponent<Slider>("Sli_Shadow",transform);
             Sli_Red = UnityTools.FindChildComponent<Slider>("Sli_R",transform);
             Sli_Green = UnityTools.FindChildComponent<Slider>("Sli_G",transform);
@@ -81,29 +81,29 @@ namespace Control
         {
             mFacade.PlayEffectSound(GameEnum.EffectClip.Button);
 
-            int sp = (int)Mathf.Abs(RandomShadow - Sli_Shadow.value);
-            int ss = (int)Mathf.Abs(RandomSize - Sli_Size.value);
-            int si = 0;
-            int sb = 0;
+            int shadowLoss = (int)Mathf.Abs(RandomShadow - Sli_Shadow.value);
+            int sizeLoss = (int)Mathf.Abs(RandomSize - Sli_Size.value);
+            int italicLoss = 0;
+            int boldLoss = 0;
 
             if (IsBold)
             {
-                sb = (int)Mathf.Abs(1 - Sli_B.value) * 10;
+                boldLoss = (int)Mathf.Abs(1 - Sli_Bold.value) * 10;
             }
-            if (IsIn)
+            if (IsItalic)
             {
-                si = (int)Mathf.Abs(1 - Sli_I.value) * 10;
+                italicLoss = (int)Mathf.Abs(1 - Sli_I.value) * 10;
             }
 
-            int r = 0;
-            int b = 0;
-            int g = 0;
+            int redLoss = 0;
+            int blueLoss = 0;
+            int greenLoss = 0;
 
-            r = (int)Mathf.Round(Mathf.Abs(R - Sli_Red.value)) * 5;
-            b = (int)Mathf.Round(Mathf.Abs(B - Sli_Blue.value)) * 5;
-            g = (int)Mathf.Round(Mathf.Abs(G - Sli_Green.value)) * 5;
+            redLoss = (int)Mathf.Round(Mathf.Abs(R - Sli_Red.value)) * 5;
+            blueLoss = (int)Mathf.Round(Mathf.Abs(B - Sli_Blue.value)) * 5;
+            greenLoss = (int)Mathf.Round(Mathf.Abs(G - Sli_Green.value)) * 5;
 
-            Point = Point - sp - ss - sb - si- r - g - b;
+            Point = Point - shadowLoss - sizeLoss - boldLoss - italicLoss- redLoss - greenLoss - blueLoss;
 
             AddCal();
 
@@ -158,9 +158,9 @@ namespace Control
 
             IsBold = RandomBool();
 
-            IsIn = RandomBool();
+            IsItalic = RandomBool();
 
-            if (IsBold == true && IsIn == true)
+            if (IsBold == true && IsItalic == true)
             {
                 Target.fontStyle = FontStyle.BoldAndItalic;
             }
@@ -168,7 +168,7 @@ namespace Control
             {
                 Target.fontStyle = FontStyle.Bold;
             }
-            else if (IsIn == true)
+            else if (IsItalic == true)
             {
                 Target.fontStyle = FontStyle.Italic;
             }
@@ -188,44 +188,44 @@ namespace Control
         {
             Sli_Size.onValueChanged.AddListener(OnSizeSlider);
             Sli_Shadow.onValueChanged.AddListener(OnShadowSlider);
-            Sli_B.onValueChanged.AddListener(OnBoldSlider);
+            Sli_Bold.onValueChanged.AddListener(OnBoldSlider);
             Sli_I.onValueChanged.AddListener(OnItalicSlider);
             Sli_Red.onValueChanged.AddListener(OnRSlider);
             Sli_Green.onValueChanged.AddListener(OnGSlider);
             Sli_Blue.onValueChanged.AddListener(OnBSlider);
         }
 
-        private void OnSizeSlider(float a)
+        private void OnSizeSlider(float value)
         {
             Text.fontSize = ((int)Sli_Size.value);
         }
 
-        private void OnItalicSlider(float a)
+        private void OnItalicSlider(float value)
         {
-            Text.fontStyle = Sli_B.value > 0 ? Sli_I.value > 0 ? FontStyle.BoldAndItalic : FontStyle.Bold : Sli_I.value > 0 ? FontStyle.Italic : FontStyle.Normal;
+            Text.fontStyle = Sli_Bold.value > 0 ? Sli_I.value > 0 ? FontStyle.BoldAndItalic : FontStyle.Bold : Sli_I.value > 0 ? FontStyle.Italic : FontStyle.Normal;
         }
 
-        private void OnBoldSlider(float a)
+        private void OnBoldSlider(float value)
         {
-            Text.fontStyle = Sli_B.value > 0 ? Sli_I.value > 0 ? FontStyle.BoldAndItalic : FontStyle.Bold : Sli_I.value > 0 ? FontStyle.Italic : FontStyle.Normal;
+            Text.fontStyle = Sli_Bold.value > 0 ? Sli_I.value > 0 ? FontStyle.BoldAndItalic : FontStyle.Bold : Sli_I.value > 0 ? FontStyle.Italic : FontStyle.Normal;
         }
 
-        private void OnShadowSlider(float a)
+        private void OnShadowSlider(float value)
         {
             Text.GetComponent<Shadow>().effectDistance = new Vector2(Sli_Shadow.value, Sli_Shadow.value);
         }
 
-        private void OnRSlider(float a)
+        private void OnRSlider(float value)
         {
             Text.color = new Color(Sli_Red.value,Text.color.g, Text.color.b, 1);
         }
 
-        private void OnGSlider(float a)
+        private void OnGSlider(float value)
         {
             Text.color = new Color(Text.color.r, Sli_Green.value, Text.color.b, 1);
         }
 
-        private void OnBSlider(float a)
+        private void OnBSlider(float value)
         {
             Text.color = new Color(Text.color.r, Text.color.g, Sli_Blue.value, 1);
         }
@@ -246,9 +246,7 @@ namespace Control
 
         private bool RandomBool()
         {
-            int res = Random.Range(0,101);
-
-            return res <= 50 ? false : true;
+            return Random.Range(0,101) <= 50 ? false : true;
         }
 
         private void AddCal()
@@ -270,9 +268,9 @@ namespace Control
             G = 0;
             B = 0;
             IsBold = false;
-            IsIn = false;
+            IsItalic = false;
             Sli_Shadow.value = 0;
-            Sli_B.value = 0;
+            Sli_Bold.value = 0;
             Sli_I.value = 0;
             Sli_Red.value = 0;
             Sli_Green.value = 0;
