@@ -8,7 +8,7 @@ namespace Control
 {
     public class Control_StockPanel : BaseControl
     {
-        List<StockData> List;
+        List<StockData> StockList;
 
         List<GameObject> MyStock = new List<GameObject>();
 
@@ -26,7 +26,7 @@ namespace Control
 
         Manager.PlayerManager playerManager;
 
-        List<AttrLanguage> list;
+        List<AttrLanguage> Language;
 
         #region 生命周期
 
@@ -39,7 +39,7 @@ namespace Control
 
             Attrs = GetComponentsInChildren<StockAttr>();
 
-            List = playerManager.GetStockList();
+            StockList = playerManager.GetStockList();
 
             InitStock();
 
@@ -53,7 +53,7 @@ namespace Control
 
         private void OnEnable()
         {
-            list = mFacade.GetAttrLanguagePack();
+            Language = mFacade.GetAttrLanguagePack();
 
             if (!stockPanel)
             {
@@ -64,7 +64,7 @@ namespace Control
 
             SetRefreshTime();
 
-            List = playerManager.GetStockList();//读档后玩家的股票数据已换成新的
+            StockList = playerManager.GetStockList();//读档后玩家的股票数据已换成新的
 
             InitStock();
 
@@ -74,16 +74,16 @@ namespace Control
 
         IEnumerator Daojishi()
         {
-            int i = RefreshTime;
+            int secondsLeft = RefreshTime;
 
 
-            while (i > 0)
+            while (secondsLeft > 0)
             {
                 yield return new WaitForSeconds(1.0f);
                 if(!Pause)
                 {
-                i--;
-                stockPanel.SetTimer(i);
+                secondsLeft--;
+                stockPanel.SetTimer(secondsLeft);
                 }
                 
             }
@@ -95,11 +95,11 @@ namespace Control
 
         public void Refresh()
         {
-            foreach (var s in Attrs)
+            foreach (var attr in Attrs)
             {
-                if(s.StockData.State != GameEnum.StockState.broke)
+                if(attr.StockData.State != GameEnum.StockState.broke)
                 {
-                    s.Refresh();
+                    attr.Refresh();
                 }
             }
         }
@@ -108,33 +108,33 @@ namespace Control
         {
             ClearStock();
 
-            foreach (var s in List)
+            foreach (var stock in StockList)
             {
-                if(s.Count > 0)
+                if(stock.Count > 0)
                 {
-                    var obj = GameObjectPool._Instance.GetObject(4);
-                    obj.SetActive(true);
+                    var go = GameObjectPool._Instance.GetObject(4);
+                    go.SetActive(true);
 
-                    obj.transform.SetParent(MyPanel.transform);
+                    go.transform.SetParent(MyPanel.transform);
 
-                    obj.GetComponent<MyStockAttr>().SetAttr(s,list[6].AttrTypeValue[s.id -1],list[7].AttrTypeValue[1]);
-                    obj.GetComponent<MyStockAttr>().InjectCallBack(stockPanel.SetSellPanel);
-                    MyStock.Add(obj);
+                    go.GetComponent<MyStockAttr>().SetAttr(stock,Language[6].AttrTypeValue[stock.id -1],Language[7].AttrTypeValue[1]);
+                    go.GetComponent<MyStockAttr>().InjectCallBack(stockPanel.SetSellPanel);
+                    MyStock.Add(go);
                 }
             }
         }
 
         private void InitStock()
         {
-            foreach (var s in Attrs)
+            foreach (var attr in Attrs)
             {
-                foreach (var d in List)
+                foreach (var stock in StockList)
                 {
-                    if(s.id == d.id)
+                    if(attr.id == stock.id)
                     {
-                        s.SetAttrValue(d,list[6].AttrTypeValue[d.id-1],list[7].AttrTypeValue[0]);
+                        attr.SetAttrValue(stock,Language[6].AttrTypeValue[stock.id-1],Language[7].AttrTypeValue[0]);
 
-                        s.InjectAction(stockPanel.SetBuyPanel);
+                        attr.InjectAction(stockPanel.SetBuyPanel);
 
                         break;
                     }
@@ -171,28 +171,26 @@ namespace Control
         {
             mFacade.PlayEffectSound(GameEnum.EffectClip.Button);
 
-            foreach (var s in List)
+            foreach (var stock in StockList)
             {
-                if(s.id == id)
+                if(stock.id == id)
                 {
-                    if (playerManager.MoneyPlus(num * s.Price))
+                    if (playerManager.MoneyPlus(num * stock.Price))
                     {
-                        if (s.Count > 0)
+                        if (stock.Count > 0)
                         {
 
-                            int temp = (s.BuyMoney * s.Count + s.Price * num) / (s.Count+num);
+                            stock.BuyMoney = (stock.BuyMoney * stock.Count + stock.Price * num) / (stock.Count+num);
 
-                            s.BuyMoney = temp;
-
-                        s.Count += num;
+                        stock.Count += num;
 
 
                         }
                         else
                         {
-                            s.Count = num;
+                            stock.Count = num;
 
-                            s.BuyMoney = s.Price;
+                            stock.BuyMoney = stock.Price;
                         }
                     }
                     else
@@ -209,19 +207,19 @@ namespace Control
         {
             mFacade.PlayEffectSound(GameEnum.EffectClip.Button);
 
-            foreach (var s in List)
+            foreach (var stock in StockList)
             {
-                if(s.id == id)
+                if(stock.id == id)
                 {
-                    if(s.Count >= num)
+                    if(stock.Count >= num)
                     {
-                        s.Count -= num;
+                        stock.Count -= num;
 
-                        int a = s.Price * num;
+                        int income = stock.Price * num;
 
-                        playerManager.MoneyAdd(a);
+                        playerManager.MoneyAdd(income);
 
-                        mFacade.ShowMessagePanel(15, a);
+                        mFacade.ShowMessagePanel(15, income);
 
                         break;
 
@@ -243,9 +241,9 @@ namespace Control
 
             if(MyStock.Count > 0)
             {
-                foreach (var o in MyStock)
+                foreach (var go in MyStock)
                 {
-                    GameObjectPool._Instance.ReturnPool(4,o);
+                    GameObjectPool._Instance.ReturnPool(4,go);
                 }
                 MyStock.Clear();
             }
@@ -257,7 +255,7 @@ namespace Control
         {
             Pause = false;
 
-            playerManager.SetStockList(List);
+            playerManager.SetStockList(StockList);
 
             MyPanel.SetActive(false);
         }
