@@ -183,25 +183,25 @@ namespace Control {
         }
         private void MoneyAdd()
         {
-            var p = mFacade.GetPlayerManager();
-            if (p.ItemCheck(34))
+            var playerManager = mFacade.GetPlayerManager();
+            if (playerManager.ItemCheck(34))
             {
                 Money*=5;
-                p.MoneyAdd(Money);
+                playerManager.MoneyAdd(Money);
             }
-            else if(p.ItemCheck(33))
+            else if(playerManager.ItemCheck(33))
             {
                 Money *= 3;
-                p.MoneyAdd(Money);
+                playerManager.MoneyAdd(Money);
             }
-            else if (p.ItemCheck(32))
+            else if (playerManager.ItemCheck(32))
             {
                 Money *= 2;
-                p.MoneyAdd(Money);
+                playerManager.MoneyAdd(Money);
             }
             else
             {
-                p.MoneyAdd(Money);
+                playerManager.MoneyAdd(Money);
             }
             mathPanel.SetMessageShow(Language[5]);
             mathPanel.SetResult(Language[5],Level,money);
@@ -219,34 +219,34 @@ namespace Control {
         {
             return GetPoint(X);
         }
-        private int GetPoint(List<int> li)
+        private int GetPoint(List<int> cards)
         {
             int sum = 0;
-            int num1 = 0;
-            foreach (int point in li)
+            int aceCount = 0;
+            foreach (int point in cards)
             {
                 if (point == 1)
                 {
-                    num1++;
+                    aceCount++;
                     continue;
                 }
                 sum += point;
             }
-            if (num1 >= 2 & sum >= 10)
+            if (aceCount >= 2 & sum >= 10)
             {
-                sum += num1;
+                sum += aceCount;
             }
-            else if (num1 >= 2 && sum <= 9)
+            else if (aceCount >= 2 && sum <= 9)
             {
-                sum += (11 + num1) - 1;
+                sum += (11 + aceCount) - 1;
             }
-            else if (num1 == 1 && sum <= 10)
+            else if (aceCount == 1 && sum <= 10)
             {
                 sum += 11;
             }
             else
             {
-                sum += num1;
+                sum += aceCount;
             }
             return sum;
         }
@@ -269,19 +269,19 @@ namespace Control {
                 }
                 XCard.Push(go);
             }
-            GameObject go1 = Instantiate(CardGo, ZhuangCardPos);
+            GameObject shownCard = Instantiate(CardGo, ZhuangCardPos);
             if (Z[0] == 10)
             {
-                go1.GetComponent<Image>().sprite = list[Random.Range(9, 13)];
+                shownCard.GetComponent<Image>().sprite = list[Random.Range(9, 13)];
             }
             else if (Z[0] < 10)
             {
-                go1.GetComponent<Image>().sprite = list[Z[0] - 1];
+                shownCard.GetComponent<Image>().sprite = list[Z[0] - 1];
             }
-            GameObject go2 = Instantiate(CardGo, ZhuangCardPos);
-            go2.GetComponent<Image>().sprite = list[13];
-            ZCard.Push(go1);
-            ZCard.Push(go2);
+            GameObject hiddenCard = Instantiate(CardGo, ZhuangCardPos);
+            hiddenCard.GetComponent<Image>().sprite = list[13];
+            ZCard.Push(shownCard);
+            ZCard.Push(hiddenCard);
         }
         public void AddCard()
         {
