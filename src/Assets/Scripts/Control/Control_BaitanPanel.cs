@@ -88,7 +88,7 @@ namespace Control
         public void NextTime()
         {
             baitanPanel.HideShop();
-            CurrentTime += 1; ;
+            CurrentTime += 1;
             baitanPanel.SetTime(currentTime);
             if (!cl.ItemCheck(14) && UnityEngine.Random.Range(0, 101) <= 30)
             {
@@ -114,14 +114,14 @@ namespace Control
         }
         public void OverClick()
         {
-            var m = Money;
+            var income = Money;
             if (cl.GetWeather() == Weather.Rain)
             {
-                m = (int)(m * 0.9f);
+                income = (int)(income * 0.9f);
             }
-            cl.MoneyAdd(m);
+            cl.MoneyAdd(income);
             mFacade.PopPanel();
-            mFacade.ShowMessagePanel(26, m);
+            mFacade.ShowMessagePanel(26, income);
         }
         public void OnSellClick(int value)
         {
