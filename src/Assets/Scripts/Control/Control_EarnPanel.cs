@@ -55,22 +55,22 @@ namespace Control
             if (ItemFind(new[] { 35, 36, 37 }) && PointEnough(2))
                 mFacade.PushPanel(GameUIPanel.ProgramPanel);
         }
-        private bool ItemFind(params int[] id)
+        private bool ItemFind(params int[] ids)
         {
-            bool flag = false;
+            bool found = false;
             mFacade.PopPanel();
-            foreach (var i in id)
+            foreach (var id in ids)
             {
-                if (playerManager.ItemCheck(i))
+                if (playerManager.ItemCheck(id))
                 {
-                    flag = true;
+                    found = true;
                 }
             }
-            if (!flag)
+            if (!found)
             {
                 mFacade.ShowMessagePanel(13, 0);
             }
-            return flag;
+            return found;
         }
         private bool PointEnough(int value)
         {
