@@ -52,9 +52,9 @@ namespace Control
             {
                 if(Attrs.Count > 0)
                 {
-                    foreach (var a in Attrs)
+                    foreach (var attr in Attrs)
                     {
-                        GameObjectPool._Instance.ReturnPool(1, a.gameObject);
+                        GameObjectPool._Instance.ReturnPool(1, attr.gameObject);
                     }
                     Attrs.Clear();
 
@@ -78,22 +78,22 @@ namespace Control
         {
             if(Attrs.Count > 0)
             {
-                foreach (var a in Attrs)
+                foreach (var attr in Attrs)
                 {
-                    GameObjectPool._Instance.ReturnPool(1, a.gameObject);
+                    GameObjectPool._Instance.ReturnPool(1, attr.gameObject);
                 }
                 Attrs.Clear();
             }
 
-            foreach (var a in ShopList)
+            foreach (var data in ShopList)
             {
-                if(a.type == type)
+                if(data.type == type)
                 {
                     var attr = GameObjectPool._Instance.GetObject(1).GetComponent<ShopAttr>();
 
                     attr.transform.SetParent(ShopGroup);
 
-                    attr.SetAttrValue<ShopData>(a);
+                    attr.SetAttrValue<ShopData>(data);
 
                     attr.gameObject.SetActive(true);
 
