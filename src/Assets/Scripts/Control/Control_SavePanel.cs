@@ -106,9 +106,9 @@ namespace Control
                 Gear = transform.Find("Gear").gameObject;
             }
             Gear.SetActive(true);
-            foreach (var a in Save_Attr)
+            foreach (var attr in Save_Attr)
             {
-                a.ButtonClickMode(index);
+                attr.ButtonClickMode(index);
             }
         }
 
@@ -117,23 +117,21 @@ namespace Control
             Datas = mFacade.GetSaveData();
             if (Datas != null)
             {
-                foreach (var d in Datas)
+                foreach (var data in Datas)
                 {
-                    foreach (var a in Save_Attr)
+                    foreach (var attr in Save_Attr)
                     {
-                        if (a.id == d.id)
+                        if (attr.id == data.id)
                         {
-                            a.InjectAction(ReFreshSaveData);
+                            attr.InjectAction(ReFreshSaveData);
 
-                            string Content = "";
+                            string Content = Attrs_String[0] + "\n" + Attrs_String[2] + data.PlayerName + "\n" + Attrs_String[3] + data.Day + '\n' + Attrs_String[4] + data.Money;
 
-                            Content = Attrs_String[0] + "\n" + Attrs_String[2] + d.PlayerName + "\n" + Attrs_String[3] + d.Day + '\n' + Attrs_String[4] + d.Money;
-
-                            a.SetSaveData(d, Content, Attrs_String[5]);
+                            attr.SetSaveData(data, Content, Attrs_String[5]);
 
                             if (IsStartPanel)
                             {
-                                a.SetStartPanel();
+                                attr.SetStartPanel();
                             }
 
                             break;
@@ -154,12 +152,12 @@ namespace Control
 
         public void RefreshAllData()
         {
-            foreach (var a in Save_Attr)
+            foreach (var attr in Save_Attr)
             {
-                if(a.SD() == null)
+                if(attr.SD() == null)
                 {
-                    a.InjectAction(ReFreshSaveData);
-                    a.SetSaveData(null, "",Attrs_String[5]);
+                    attr.InjectAction(ReFreshSaveData);
+                    attr.SetSaveData(null, "",Attrs_String[5]);
                 }
             }
         }
