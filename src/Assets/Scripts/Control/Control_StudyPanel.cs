@@ -7,7 +7,7 @@ namespace Control
 {
     public class Control_StudyPanel : BaseControl
     {
-        int i = 1;
+        int CurrentId = 1;
 
         private List <AttrJson> AttrJson;
 
@@ -24,22 +24,22 @@ namespace Control
         }
         public void OnButtonLeftClick()
         {
-            if(i <= 1)
+            if(CurrentId <= 1)
             {
-                i = AttrJson.Count / 6;
+                CurrentId = AttrJson.Count / 6;
             }
-            else i--;
+            else CurrentId--;
 
             ChangeData();
         }
 
         public void OnButtonRightClick()
         {
-            if(i > 6)
+            if(CurrentId > 6)
             {
-                i = 1;
+                CurrentId = 1;
             }
-            else i++;
+            else CurrentId++;
 
             ChangeData();
         }
@@ -48,7 +48,7 @@ namespace Control
         {
             foreach (var item in AttrJson)
             {
-                if (item.AttrType == System.Enum.GetName(typeof(GameEnum.AttrType), NowType) && item.id == i)
+                if (item.AttrType == System.Enum.GetName(typeof(GameEnum.AttrType), NowType) && item.id == CurrentId)
                 {
                     Item.SetAttrValue(item);
                     break;
@@ -65,7 +65,7 @@ namespace Control
                 AttrJson = studyPanel.GameData;
             foreach (var item in AttrJson)
             {
-                if (item.AttrType == System.Enum.GetName(typeof(GameEnum.AttrType), type) && item.id == i)
+                if (item.AttrType == System.Enum.GetName(typeof(GameEnum.AttrType), type) && item.id == CurrentId)
                 {
                     Item.SetAttrValue(item);
                     break;
