@@ -49,12 +49,12 @@ namespace Control
             {
                 if(item.AttrType == System.Enum.GetName(typeof(GameEnum.AttrType),type))
                 {
-                    foreach (var _item in Atts)
+                    foreach (var attr in Atts)
                     {
-                        if(_item.id == item.id)
+                        if(attr.id == item.id)
                         {
-                            _item.ClearAttr();
-                            _item.SetAttrValue(item);
+                            attr.ClearAttr();
+                            attr.SetAttrValue(item);
                             break;
                         }
                     }
