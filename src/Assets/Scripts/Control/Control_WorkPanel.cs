@@ -53,12 +53,12 @@ namespace Control
             {
                 if(type == item.type)
                 {
-                    var obj = GameObjectPool._Instance.GetObject(0).GetComponent<WorkAttr>();
-                    obj.gameObject.SetActive(true);
-                    obj.transform.SetParent(WorkGroup);
-                    obj.SetWorkData(item);
-                    obj.SetCallBack(ClickCallBack);
-                    ComponentData.Add(obj);
+                    var attr = GameObjectPool._Instance.GetObject(0).GetComponent<WorkAttr>();
+                    attr.gameObject.SetActive(true);
+                    attr.transform.SetParent(WorkGroup);
+                    attr.SetWorkData(item);
+                    attr.SetCallBack(ClickCallBack);
+                    ComponentData.Add(attr);
                 }
             }
         }
