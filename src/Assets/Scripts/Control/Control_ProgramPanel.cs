@@ -81,9 +81,9 @@ namespace Control
                 return;
             }
             Count--;
-            var res = Up();
+            var upgraded = Up();
             programPanel.HideLevelBox();
-            if (res)
+            if (upgraded)
             {
                 CurrentLevel = targetLevel;
                 programPanel.SetLevelText(CurrentLevel);
