@@ -8,36 +8,36 @@ namespace Control
         private int r;
         public override void HandleEvent()
         {
-            int Index = Random.Range(0, ck.Count);
+            int Index = Random.Range(0, eventList.Count);
             r = Random.Range(1, 5);
-            ck[Index].Invoke();
+            eventList[Index].Invoke();
             mFacade.ShowEventMessage(Language[(int)GameEnum.Event.BlueHandle].AttrTypeValue[Index] + r);
         }
 
         protected override void InitEvent()
         {
-            ck.Add(Event1);
-            ck.Add(Event2);
-            ck.Add(Event3);
-            ck.Add(Event4);
-            ck.Add(Event5);
-            ck.Add(Event6);
-            ck.Add(Event7);
-            ck.Add(Event8);
-            ck.Add(Event9);
-            ck.Add(Event10);
-            ck.Add(Event11);
-            ck.Add(Event12);
-            ck.Add(Event13);
-            ck.Add(Event14);
-            ck.Add(Event15);
-            ck.Add(Event16);
-            ck.Add(Event17);
-            ck.Add(Event18);
-            ck.Add(Event19);
-            ck.Add(Event20);
-            ck.Add(Event21);
-            ck.Add(Event22);
+            eventList.Add(Event1);
+            eventList.Add(Event2);
+            eventList.Add(Event3);
+            eventList.Add(Event4);
+            eventList.Add(Event5);
+            eventList.Add(Event6);
+            eventList.Add(Event7);
+            eventList.Add(Event8);
+            eventList.Add(Event9);
+            eventList.Add(Event10);
+            eventList.Add(Event11);
+            eventList.Add(Event12);
+            eventList.Add(Event13);
+            eventList.Add(Event14);
+            eventList.Add(Event15);
+            eventList.Add(Event16);
+            eventList.Add(Event17);
+            eventList.Add(Event18);
+            eventList.Add(Event19);
+            eventList.Add(Event20);
+            eventList.Add(Event21);
+            eventList.Add(Event22);
         }
         /// <summary>
         /// 当数值大于属性满值 会自动留存

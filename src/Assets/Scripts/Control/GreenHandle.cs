@@ -10,14 +10,14 @@ namespace Control
     {
         public override void HandleEvent()
         {
-            ck[Random.Range(0, ck.Count)].Invoke();
+            eventList[Random.Range(0, eventList.Count)].Invoke();
         }
 
         protected override void InitEvent()
         {
-            ck.Add(Event1);
-            ck.Add(Event2);
-            ck.Add(Event3);
+            eventList.Add(Event1);
+            eventList.Add(Event2);
+            eventList.Add(Event3);
         }
         private void Event1()
         {

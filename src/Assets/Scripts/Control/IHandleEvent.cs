@@ -9,8 +9,8 @@ namespace Control
         protected Manager.PlayerManager playerManager;
         protected Manager.EventManager eventManager;
         protected List<Global.JsonType.AttrLanguage> Language { get { return mFacade.GetAttrLanguagePack(); } }
-        protected List<Action> ck = new List<Action>();
-        protected List<Action> mEvent { get { return ck; } }
+        protected List<Action> eventList = new List<Action>();
+        protected List<Action> mEvent { get { return eventList; } }
         public abstract void HandleEvent();
         private void Awake()
         {
