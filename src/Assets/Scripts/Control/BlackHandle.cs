@@ -9,9 +9,9 @@ namespace Control
 
         public override void HandleEvent()
         {
-            int Random = UnityEngine.Random.Range(0, eventList.Count);
-            eventList[Random].Invoke();
-            mFacade.ShowEventMessage(Language[(int)GameEnum.Event.BlackHandle].AttrTypeValue[Random]);
+            int index = UnityEngine.Random.Range(0, eventList.Count);
+            eventList[index].Invoke();
+            mFacade.ShowEventMessage(Language[(int)GameEnum.Event.BlackHandle].AttrTypeValue[index]);
         }
 
         protected override void InitEvent()
@@ -120,8 +120,7 @@ namespace Control
         }
         private void Event20()
         {
-            var Temp = playerManager.GetStockList();
-            foreach (var item in Temp)
+            foreach (var item in playerManager.GetStockList())
             {
                 if (item.id == 10)
                 {
@@ -132,8 +131,7 @@ namespace Control
         }
         private void Event21()
         {
-            var Temp = playerManager.GetStockList();
-            foreach (var item in Temp)
+            foreach (var item in playerManager.GetStockList())
             {
                 if (item.id == 9)
                 {
@@ -146,11 +144,11 @@ namespace Control
         /// <summary>
         /// 返回真的话表示可以进行操作
         /// </summary>
-        /// <param name="Plus"></param>
+        /// <param name="cost"></param>
         /// <returns></returns>
-        private bool MoneyJudge(int Plus)
+        private bool MoneyJudge(int cost)
         {
-            if (!playerManager.MoneyPlus(Plus))
+            if (!playerManager.MoneyPlus(cost))
             {
                 mFacade.PopPanel();
                 (mFacade.PushPanel(GameEnum.GameUIPanel.OverPanel) as View.OverPanel).SetEnd(0);
