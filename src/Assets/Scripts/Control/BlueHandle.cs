@@ -5,13 +5,13 @@ namespace Control
 {
     public class BlueHandle : IHandleEvent
     {
-        private int r;
+        private int amount;
         public override void HandleEvent()
         {
             int Index = Random.Range(0, eventList.Count);
-            r = Random.Range(1, 5);
+            amount = Random.Range(1, 5);
             eventList[Index].Invoke();
-            mFacade.ShowEventMessage(Language[(int)GameEnum.Event.BlueHandle].AttrTypeValue[Index] + r);
+            mFacade.ShowEventMessage(Language[(int)GameEnum.Event.BlueHandle].AttrTypeValue[Index] + amount);
         }
 
         protected override void InitEvent()
@@ -45,112 +45,112 @@ namespace Control
         #region 事件
         private void Event1()
         {
-            playerManager.TiyuAdd(r);
+            playerManager.TiyuAdd(amount);
         }
         private void Event2()
         {
-            playerManager.WenkeAdd(r);
+            playerManager.WenkeAdd(amount);
         }
         private void Event3()
         {
-            playerManager.JisuanjiAdd(r);
+            playerManager.JisuanjiAdd(amount);
         }
         private void Event4()
         {
-            playerManager.JingjiAdd(r);
+            playerManager.JingjiAdd(amount);
         }
         private void Event5()
         {
-            playerManager.LikeAdd(r);
+            playerManager.LikeAdd(amount);
         }
         private void Event6()
         {
-            playerManager.YishuAdd(r);
+            playerManager.YishuAdd(amount);
         }
         private void Event7()
         {
-            playerManager.JisuanjiAdd(r);
-            playerManager.YishuAdd(r);
+            playerManager.JisuanjiAdd(amount);
+            playerManager.YishuAdd(amount);
         }
         private void Event8()
         {
-            playerManager.JisuanjiAdd(r);
-            playerManager.TiyuAdd(r);
+            playerManager.JisuanjiAdd(amount);
+            playerManager.TiyuAdd(amount);
         }
         private void Event9()
         {
-            playerManager.JisuanjiAdd(r);
-            playerManager.WenkeAdd(r);
+            playerManager.JisuanjiAdd(amount);
+            playerManager.WenkeAdd(amount);
         }
 
         private void Event10()
         {
-            playerManager.JisuanjiAdd(r);
-            playerManager.YishuAdd(r);
+            playerManager.JisuanjiAdd(amount);
+            playerManager.YishuAdd(amount);
         }
         private void Event11()
         {
-            playerManager.JisuanjiAdd(r);
-            playerManager.JingjiAdd(r);
+            playerManager.JisuanjiAdd(amount);
+            playerManager.JingjiAdd(amount);
         }
         private void Event12()
         {
-            playerManager.LikeAdd(r);
-            playerManager.TiyuAdd(r);
+            playerManager.LikeAdd(amount);
+            playerManager.TiyuAdd(amount);
         }
         private void Event13()
         {
-            playerManager.WenkeAdd(r);
-            playerManager.LikeAdd(r);
+            playerManager.WenkeAdd(amount);
+            playerManager.LikeAdd(amount);
         }
         private void Event14()
         {
-            playerManager.LikeAdd(r);
-            playerManager.YishuAdd(r);
+            playerManager.LikeAdd(amount);
+            playerManager.YishuAdd(amount);
         }
         private void Event15()
         {
-            playerManager.LikeAdd(r);
-            playerManager.JingjiAdd(r);
+            playerManager.LikeAdd(amount);
+            playerManager.JingjiAdd(amount);
         }
         private void Event16()
         {
-            playerManager.TiyuAdd(r);
-            playerManager.YishuAdd(r);
+            playerManager.TiyuAdd(amount);
+            playerManager.YishuAdd(amount);
         }
         private void Event17()
         {
-            playerManager.WenkeAdd(r);
-            playerManager.YishuAdd(r);
+            playerManager.WenkeAdd(amount);
+            playerManager.YishuAdd(amount);
         }
         private void Event18()
         {
-            playerManager.WenkeAdd(r);
-            playerManager.TiyuAdd(r);
+            playerManager.WenkeAdd(amount);
+            playerManager.TiyuAdd(amount);
         }
         private void Event19()
         {
-            playerManager.JingjiAdd(r);
-            playerManager.YishuAdd(r);
+            playerManager.JingjiAdd(amount);
+            playerManager.YishuAdd(amount);
         }
         private void Event20()
         {
-            playerManager.WenkeAdd(r);
-            playerManager.JingjiAdd(r);
+            playerManager.WenkeAdd(amount);
+            playerManager.JingjiAdd(amount);
         }
         private void Event21()
         {
-            playerManager.TiyuAdd(r);
-            playerManager.JingjiAdd(r);
+            playerManager.TiyuAdd(amount);
+            playerManager.JingjiAdd(amount);
         }
         private void Event22()
         {
-            playerManager.JisuanjiAdd(r);
-            playerManager.YishuAdd(r);
-            playerManager.WenkeAdd(r);
-            playerManager.LikeAdd(r);
-            playerManager.JingjiAdd(r);
-            playerManager.TiyuAdd(r);
+            playerManager.JisuanjiAdd(amount);
+            playerManager.YishuAdd(amount);
+            playerManager.WenkeAdd(amount);
+            playerManager.LikeAdd(amount);
+            playerManager.JingjiAdd(amount);
+            playerManager.TiyuAdd(amount);
 
         }
         #endregion

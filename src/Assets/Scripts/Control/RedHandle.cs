@@ -3,13 +3,13 @@ using UnityEngine;
 namespace Control {
     public class RedHandle : IHandleEvent
     {
-	    private int r;
+	    private int amount;
 	    public override void HandleEvent()
         {
             int index = Random.Range(0, mEvent.Count);
-            r = Random.Range(1, 4);
+            amount = Random.Range(1, 4);
             mEvent[index]();
-            mFacade.ShowEventMessage(Language[14].AttrTypeValue[index] + r);
+            mFacade.ShowEventMessage(Language[14].AttrTypeValue[index] + amount);
         }
 	    protected override void InitEvent()
 	    {
@@ -39,115 +39,115 @@ namespace Control {
 
         private void Event1()
 	    {
-		     playerManager.TiyuPlus(r);
+		     playerManager.TiyuPlus(amount);
 	    }
 	    private void Event2()
 	    {
-            playerManager.JisuanjiPlus(r);
+            playerManager.JisuanjiPlus(amount);
 	    }
 	    private void Event3()
 	    {
-            playerManager.JingjiPlus(r);
+            playerManager.JingjiPlus(amount);
         }
 	    private void Event4()
 	    {
-            playerManager.YishuPlus(r);
+            playerManager.YishuPlus(amount);
 	    }
 	    private void Event5()
 	    {
-            playerManager.LikePlus(r); 
+            playerManager.LikePlus(amount); 
 	    }
 	    private void Event6()
 	    {
-            playerManager.WenkePlus(r);
+            playerManager.WenkePlus(amount);
         }
 	    private void Event7()
 	    {
-		    playerManager.JisuanjiPlus(r);
-            playerManager.YishuPlus(r);
+		    playerManager.JisuanjiPlus(amount);
+            playerManager.YishuPlus(amount);
         }
 	    private void Event8()
 	    {
-		    playerManager.JisuanjiPlus(r);
-            playerManager.TiyuPlus(r);
+		    playerManager.JisuanjiPlus(amount);
+            playerManager.TiyuPlus(amount);
         }
 	    private void Event9()
 	    {
-		    playerManager.JisuanjiPlus(r);
-            playerManager.WenkePlus(r);
+		    playerManager.JisuanjiPlus(amount);
+            playerManager.WenkePlus(amount);
         }
 	    private void Event10()
 	    {
-		    playerManager.JisuanjiPlus(r);
-            playerManager.YishuPlus(r);
+		    playerManager.JisuanjiPlus(amount);
+            playerManager.YishuPlus(amount);
         }
 	    private void Event11()
 	    {
-		    playerManager.JisuanjiPlus(r);
-            playerManager.JingjiPlus(r);
+		    playerManager.JisuanjiPlus(amount);
+            playerManager.JingjiPlus(amount);
 
         }
 	    private void Event12()
 	    {
-		    playerManager.LikePlus(r);
-            playerManager.TiyuPlus(r);
+		    playerManager.LikePlus(amount);
+            playerManager.TiyuPlus(amount);
         }
 	    private void Event13()
 	    {
-		    playerManager.WenkePlus(r);
-            playerManager.LikePlus(r);
+		    playerManager.WenkePlus(amount);
+            playerManager.LikePlus(amount);
         }
 	    private void Event14()
 	    {
-		    playerManager.LikePlus(r);
-            playerManager.YishuPlus(r);
+		    playerManager.LikePlus(amount);
+            playerManager.YishuPlus(amount);
 
         }
 	    private void Event15()
 	    {
-		    playerManager.LikePlus(r);
-            playerManager.JingjiPlus(r);
+		    playerManager.LikePlus(amount);
+            playerManager.JingjiPlus(amount);
 
         }
 	    private void Event16()
 	    {
-		    playerManager.TiyuPlus(r);
-            playerManager.YishuPlus(r);
+		    playerManager.TiyuPlus(amount);
+            playerManager.YishuPlus(amount);
         }
 	    private void Event17()
 	    {
-		    playerManager.WenkePlus(r);
-            playerManager.YishuPlus(r);
+		    playerManager.WenkePlus(amount);
+            playerManager.YishuPlus(amount);
         }
 	    private void Event18()
 	    {
-		    playerManager.WenkePlus(r);
-            playerManager.TiyuPlus(r);
+		    playerManager.WenkePlus(amount);
+            playerManager.TiyuPlus(amount);
         }
 	    private void Event19()
 	    {
-		    playerManager.JingjiPlus(r);
-            playerManager.YishuPlus(r);
+		    playerManager.JingjiPlus(amount);
+            playerManager.YishuPlus(amount);
         }
 	    private void Event20()
 	    {
-		    playerManager.WenkePlus(r);
-            playerManager.JingjiPlus(r);
+		    playerManager.WenkePlus(amount);
+            playerManager.JingjiPlus(amount);
 
         }
 	    private void Event21()
 	    {
-		    playerManager.TiyuPlus(r);
-            playerManager.JingjiPlus(r);
+		    playerManager.TiyuPlus(amount);
+            playerManager.JingjiPlus(amount);
         }
 	    private void Event22()
 	    {
-            playerManager.JisuanjiPlus(r);
-            playerManager.YishuPlus(r);
-            playerManager.WenkePlus(r);
-            playerManager.LikePlus(r);
-            playerManager.JingjiPlus(r);
-            playerManager.TiyuPlus(r);
+            playerManager.JisuanjiPlus(amount);
+            playerManager.YishuPlus(amount);
+            playerManager.WenkePlus(amount);
+            playerManager.LikePlus(amount);
+            playerManager.JingjiPlus(amount);
+            playerManager.TiyuPlus(amount);
         }
     }
 }
