@@ -54,21 +54,21 @@ namespace Control {
 
 	    private void Event3()
 	    {
-		    int num = playerManager.GetMoney();
-		    num = (int)(num * 0.02f);
-		    playerManager.MoneyAdd(num);
+		    int money = playerManager.GetMoney();
+		    money = (int)(money * 0.02f);
+		    playerManager.MoneyAdd(money);
 	    }
 	    private void Event4()
 	    {
-		    int num = playerManager.GetMoney();
-		    num = (int)(num * 0.1f);
-		    playerManager.MoneyPlus(num);
+		    int money = playerManager.GetMoney();
+		    money = (int)(money * 0.1f);
+		    playerManager.MoneyPlus(money);
 	    }
 	    private void Event5()
 	    {
-		    int num = playerManager.GetMoney();
-		    num = (int)(num * 0.1f);
-		    playerManager.MoneyAdd(num);
+		    int money = playerManager.GetMoney();
+		    money = (int)(money * 0.1f);
+		    playerManager.MoneyAdd(money);
 	    }
 	    private void Event6()
 	    {
@@ -181,13 +181,12 @@ namespace Control {
             playerManager.MoneyAdd(500);
         }
 
-	    private void MoneyJudge(int Plus)
+	    private void MoneyJudge(int cost)
 	    {
-		    if (!playerManager.MoneyPlus(Plus))
+		    if (!playerManager.MoneyPlus(cost))
 		    {
                 mFacade.PopPanel();
-                var p=mFacade.PushPanel(GameUIPanel.OverPanel) as OverPanel;
-                p.SetEnd(0);
+                (mFacade.PushPanel(GameUIPanel.OverPanel) as OverPanel).SetEnd(0);
             }
         }
     }
