@@ -40,23 +40,23 @@ namespace Control
         #region 协程
         IEnumerator Move()
         {
-            int Random_Temp = Random.Range(1, 7);
-            StartCoroutine(NumChange(Random_Temp));
+            int steps = Random.Range(1, 7);
+            StartCoroutine(NumChange(steps));
 
-            for (int i = 1; i <= Random_Temp; i++)
+            for (int i = 1; i <= steps; i++)
             {
                 cl.PlayerStep += 1;
                 cl.PlayerStep %= Grids.Count;
                 Star.transform.DOMove(Grids[cl.PlayerStep].transform.position, 0.5f);
                 yield return new WaitForSeconds(0.5f);
             }
-            var temp = Grids[cl.PlayerStep].GetComponent<IHandleEvent>();
-            if (temp != null)
+            var handle = Grids[cl.PlayerStep].GetComponent<IHandleEvent>();
+            if (handle != null)
             {
-                temp.HandleEvent();
+                handle.HandleEvent();
             }
         }
-        IEnumerator NumChange(int r)
+        IEnumerator NumChange(int point)
         {
             Txt_Num.gameObject.SetActive(true);
             Txt_Num.text = 1.ToString();
@@ -71,7 +71,7 @@ namespace Control
             yield return new WaitForSeconds(0.05f);
             Txt_Num.text = 6.ToString();
             yield return new WaitForSeconds(0.05f);
-            Txt_Num.text = r.ToString();
+            Txt_Num.text = point.ToString();
             yield return new WaitForSeconds(0.5f);
             Txt_Num.gameObject.SetActive(false);
         }
