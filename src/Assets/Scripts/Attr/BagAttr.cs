@@ -42,7 +42,7 @@ public class BagAttr : BaseAttr
     //点击进行操作
     private void UseItem()
     {
-        mFacade.PlayEffectSound("Button");
+        mFacade.PlayEffectSound(StaticAndConstData.AUDIO_BUTTON_EFFECT);
         switch (data.type)
         {
             case ShopPanelType.Shop:

@@ -44,7 +44,7 @@ public class MyStockAttr : MonoBehaviour
 
     private void OnClick()
     {
-        GameFacade._Instance.PlayEffectSound("Button");
+        GameFacade._Instance.PlayEffectSound(StaticAndConstData.AUDIO_BUTTON_EFFECT);
         ClickCallBack(data);
     }
 

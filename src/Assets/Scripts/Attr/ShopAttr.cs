@@ -48,7 +48,7 @@ public class ShopAttr : BaseAttr
 
     public void OnButtonClick()
     {
-        mFacade.PlayEffectSound("Button");
+        mFacade.PlayEffectSound(StaticAndConstData.AUDIO_BUTTON_EFFECT);
         CallBack(data);
     }
 

@@ -65,7 +65,7 @@ public class SingButton : MonoBehaviour
 
     private void OnClick()
     {
-        GameFacade._Instance.PlayEffectSound("Gu");
+        GameFacade._Instance.PlayEffectSound(StaticAndConstData.AUDIO_SING_TOUCH);
         Click(Point);
         GameObjectPool._Instance.ReturnPool(3, this.gameObject);
     }

@@ -44,7 +44,7 @@ public class WorkAttr : BaseAttr
 
     private void OnBtnClick()
     {
-        mFacade.PlayEffectSound("Button");
+        mFacade.PlayEffectSound(StaticAndConstData.AUDIO_BUTTON_EFFECT);
         CallBack(workData);
     }
 }
