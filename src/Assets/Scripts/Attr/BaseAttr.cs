@@ -33,14 +33,14 @@ public abstract class BaseAttr : MonoBehaviour
     public void AddAttrValue(int index)
     {
          
-        int Num = 0;
+        int addValue = 0;
         if(AttrJson.MinAdd == 1)
         {
-            Num = 1;
+            addValue = 1;
         }
         else
         {
-            Num = UnityEngine.Random.Range(AttrJson.MinAdd, AttrJson.MaxAdd+1);
+            addValue = UnityEngine.Random.Range(AttrJson.MinAdd, AttrJson.MaxAdd+1);
         }
 
         //处理属性
@@ -51,9 +51,9 @@ public abstract class BaseAttr : MonoBehaviour
         {
             if (PlayerManager.MoneyPlus(AttrJson.Money))
             {
-                PlayerManager.PlayerAttrTypeAdd(attrType, Num);
+                PlayerManager.PlayerAttrTypeAdd(attrType, addValue);
                 mFacade.PopPanel();
-                mFacade.ShowMessagePanel(index, Num, attrType);
+                mFacade.ShowMessagePanel(index, addValue, attrType);
             }
             else
             {
