@@ -83,18 +83,18 @@ public class StockAttr : MonoBehaviour
             Data.Min += Data.Interval;
         }
 
-        int Value = UnityEngine.Random.Range(Data.Min, Data.Max);
+        int change = UnityEngine.Random.Range(Data.Min, Data.Max);
 
-        float temp = Data.Price;
+        float oldPrice = Data.Price;
 
         if (ranZhengFu < ranZhengFu2)
         {
             DownCount = 0;
-            Data.Price += Value;
+            Data.Price += change;
         }
         else
         {
-            Data.Price -= Value;
+            Data.Price -= change;
             DownCount++;
             if(Data.Price <= 0)
             {
@@ -104,15 +104,15 @@ public class StockAttr : MonoBehaviour
             }
         }
 
-        Data.Quotation = Data.Price / temp -1;
+        Data.Quotation = Data.Price / oldPrice -1;
 
         SetAttrValue<StockData>(Data, Txt_Name.text, Btn_Buy.GetComponentInChildren<Text>().text);
     }
 
 
-    public void InjectAction(Action<StockData> a)
+    public void InjectAction(Action<StockData> action)
     {
-        BuyAction = a;
+        BuyAction = action;
     }
 
     private void OnDisable()
