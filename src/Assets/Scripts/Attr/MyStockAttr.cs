@@ -48,8 +48,8 @@ public class MyStockAttr : MonoBehaviour
         ClickCallBack(data);
     }
 
-    public void InjectCallBack(Action<StockData> a)
+    public void InjectCallBack(Action<StockData> callback)
     {
-        ClickCallBack = a;
+        ClickCallBack = callback;
     }
 }

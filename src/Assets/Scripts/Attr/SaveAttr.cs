@@ -121,8 +121,8 @@ public class SaveAttr : BaseAttr
         Mode = index;
     }
 
-    public void InjectAction(Action a)
+    public void InjectAction(Action action)
     {
-        Refresh = a;
+        Refresh = action;
     }
 }
