@@ -30,12 +30,12 @@ public class SingButton : MonoBehaviour
 
     private IEnumerator ScaleAdd()
     {
-        float i = 0;
-        while (i < 1.5f)
+        float scale = 0;
+        while (scale < 1.5f)
         {
             yield return new WaitForSeconds(Time.deltaTime);
-            i += Time.deltaTime;
-            transform.localScale = new Vector3(i, i,i);
+            scale += Time.deltaTime;
+            transform.localScale = new Vector3(scale, scale,scale);
             Point++;
             if(Point >= 100)
             {
@@ -43,11 +43,11 @@ public class SingButton : MonoBehaviour
             }
         }
         yield return new WaitForSeconds(0.5f);
-        while (i > 0)
+        while (scale > 0)
         {
             yield return new WaitForSeconds(Time.deltaTime);
-            i -= Time.deltaTime * 2;
-            transform.localScale = new Vector3(i, i, i);
+            scale -= Time.deltaTime * 2;
+            transform.localScale = new Vector3(scale, scale, scale);
             Point--;
             if(Point <= 0)
             {
