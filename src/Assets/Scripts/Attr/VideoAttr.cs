@@ -50,6 +50,6 @@ public class VideoAttr : BaseAttr
     public void OnClick()
     {
         mFacade.PlayEffectSound(StaticAndConstData.AUDIO_BUTTON_EFFECT);
-        mFacade.ShowXunWenMessage(AttrJson.ReduceAction, () => AddAttrValue(3),0); ;
+        mFacade.ShowXunWenMessage(AttrJson.ReduceAction, () => AddAttrValue(3),0);
     }
 }
