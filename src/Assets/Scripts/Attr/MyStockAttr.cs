@@ -44,12 +44,12 @@ public class MyStockAttr : MonoBehaviour
 
     private void OnClick()
     {
-        GameFacade._Instance.PlayEffectSound("Button");
+        GameFacade._Instance.PlayEffectSound(StaticAndConstData.AUDIO_BUTTON_EFFECT);
         ClickCallBack(data);
     }
 
-    public void InjectCallBack(Action<StockData> a)
+    public void InjectCallBack(Action<StockData> callback)
     {
-        ClickCallBack = a;
+        ClickCallBack = callback;
     }
 }

@@ -9,34 +9,34 @@ namespace Control
 
         public override void HandleEvent()
         {
-            int Random = UnityEngine.Random.Range(0, ck.Count);
-            ck[Random].Invoke();
-            mFacade.ShowEventMessage(Language[(int)GameEnum.Event.BlackHandle].AttrTypeValue[Random]);
+            int index = UnityEngine.Random.Range(0, eventList.Count);
+            eventList[index].Invoke();
+            mFacade.ShowEventMessage(Language[(int)GameEnum.Event.BlackHandle].AttrTypeValue[index]);
         }
 
         protected override void InitEvent()
         {
-            ck.Add(Event1);
-            ck.Add(Event2);
-            ck.Add(Event3);
-            ck.Add(Event4);
-            ck.Add(Event5);
-            ck.Add(Event6);
-            ck.Add(Event7);
-            ck.Add(Event8);
-            ck.Add(Event9);
-            ck.Add(Event10);
-            ck.Add(Event11);
-            ck.Add(Event12);
-            ck.Add(Event13);
-            ck.Add(Event14);
-            ck.Add(Event15);
-            ck.Add(Event16);
-            ck.Add(Event17);
-            ck.Add(Event18);
-            ck.Add(Event19);
-            ck.Add(Event20);
-            ck.Add(Event21);
+            eventList.Add(Event1);
+            eventList.Add(Event2);
+            eventList.Add(Event3);
+            eventList.Add(Event4);
+            eventList.Add(Event5);
+            eventList.Add(Event6);
+            eventList.Add(Event7);
+            eventList.Add(Event8);
+            eventList.Add(Event9);
+            eventList.Add(Event10);
+            eventList.Add(Event11);
+            eventList.Add(Event12);
+            eventList.Add(Event13);
+            eventList.Add(Event14);
+            eventList.Add(Event15);
+            eventList.Add(Event16);
+            eventList.Add(Event17);
+            eventList.Add(Event18);
+            eventList.Add(Event19);
+            eventList.Add(Event20);
+            eventList.Add(Event21);
         }
 
         #region 事件
@@ -120,8 +120,7 @@ namespace Control
         }
         private void Event20()
         {
-            var Temp = playerManager.GetStockList();
-            foreach (var item in Temp)
+            foreach (var item in playerManager.GetStockList())
             {
                 if (item.id == 10)
                 {
@@ -132,8 +131,7 @@ namespace Control
         }
         private void Event21()
         {
-            var Temp = playerManager.GetStockList();
-            foreach (var item in Temp)
+            foreach (var item in playerManager.GetStockList())
             {
                 if (item.id == 9)
                 {
@@ -146,11 +144,11 @@ namespace Control
         /// <summary>
         /// 返回真的话表示可以进行操作
         /// </summary>
-        /// <param name="Plus"></param>
+        /// <param name="cost"></param>
         /// <returns></returns>
-        private bool MoneyJudge(int Plus)
+        private bool MoneyJudge(int cost)
         {
-            if (!playerManager.MoneyPlus(Plus))
+            if (!playerManager.MoneyPlus(cost))
             {
                 mFacade.PopPanel();
                 (mFacade.PushPanel(GameEnum.GameUIPanel.OverPanel) as View.OverPanel).SetEnd(0);
