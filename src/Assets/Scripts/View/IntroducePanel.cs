@@ -76,7 +76,7 @@ namespace View
 		void BtnEventInit()
 		{
 			Btn_Close.onClick.AddListener(delegate {
-				mFacade.PlayEffectSound("Button");
+				mFacade.PlayEffectSound(GameEnum.EffectClip.Button);
 				mUIMananger.PopUIPanel();
 			});
 
@@ -95,7 +95,7 @@ namespace View
 		void BtnEvent(Button btn,int index)
         {
 			btn.onClick.AddListener(delegate {
-				mFacade.PlayEffectSound("Button");
+				mFacade.PlayEffectSound(GameEnum.EffectClip.Button);
 				page = index;
 				 Txt_Title2.text = IntroduceJson[index].Title;
 				Txt_Content.text = IntroduceJson[index].Content;

@@ -116,7 +116,7 @@ namespace View
 		void ButtonEvent(Button btn, GameEnum.GameUIPanel type)
 		{
 			btn.onClick.AddListener(delegate {
-				mFacade.PlayEffectSound("Button");
+				mFacade.PlayEffectSound(GameEnum.EffectClip.Button);
 				mUIMananger.PushUIPanel(type);
 			});
 		}

@@ -61,7 +61,7 @@ namespace View
         {
 			Btn_Exit.onClick.AddListener(delegate
 			{
-				mFacade.PlayEffectSound("Button");
+				mFacade.PlayEffectSound(GameEnum.EffectClip.Button);
 				mUIMananger.PopUIPanel();
 			});
 			BtnEvent(Btn_OK, control_mathPanel.Add);
@@ -75,7 +75,7 @@ namespace View
         {
             btn.onClick.AddListener(delegate
             {
-                mFacade.PlayEffectSound("Button");
+                mFacade.PlayEffectSound(GameEnum.EffectClip.Button);
                 action();
             });
         }

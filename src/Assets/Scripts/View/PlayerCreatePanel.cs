@@ -85,7 +85,7 @@ namespace View
 
 		void OnLeftClick()
 		{
-			mFacade.PlayEffectSound("Button");
+			mFacade.PlayEffectSound(GameEnum.EffectClip.Button);
 			IconIndex--;
 			if (IconIndex < 0)
 			{
@@ -96,14 +96,14 @@ namespace View
 
 		void OnRightClick()
 		{
-			mFacade.PlayEffectSound("Button");
+			mFacade.PlayEffectSound(GameEnum.EffectClip.Button);
 			IconIndex = (IconIndex + 1) % Sprites.Count;
 			ChangeSprite();
 		}
 
 		void OnRandomClick()
 		{
-			mFacade.PlayEffectSound("Button");
+			mFacade.PlayEffectSound(GameEnum.EffectClip.Button);
 			RandomAttr(Attr_Jingji);
 			RandomAttr(Attr_Wenke);
 			RandomAttr(Attr_Like);
@@ -114,7 +114,7 @@ namespace View
 
 		void OnCreateClick()
 		{
-			mFacade.PlayEffectSound("Button");
+			mFacade.PlayEffectSound(GameEnum.EffectClip.Button);
             if (Inp_Name.text.Length <= 0)
             {
 				mUIMananger.ShowTipMessage(0);

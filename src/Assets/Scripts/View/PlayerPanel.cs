@@ -36,7 +36,7 @@ namespace View
             Btn_Close = UnityTools.FindChildComponent<Button>("Btn_Close", this.transform);
             Btn_Close.onClick.AddListener(() =>
             {
-                mFacade.PlayEffectSound("Button");
+                mFacade.PlayEffectSound(GameEnum.EffectClip.Button);
                 mUIMananger.PopUIPanel();
             });
         }

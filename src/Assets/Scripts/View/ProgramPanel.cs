@@ -71,7 +71,7 @@ namespace View
             BtnTalk = mFacade.ReturnNeedAttrPanelLanguagePack<string>(Global.GameEnum.GameUIPanel.ProgramPanel);
             Btn_Up.onClick.AddListener(() =>
             {
-                mFacade.PlayEffectSound("Button");
+                mFacade.PlayEffectSound(Global.GameEnum.EffectClip.Button);
                 control_programPanel.OnUpClick();
             });
             ShowLevelBox(Btn_1, 1, BtnTalk[0]);
@@ -84,21 +84,21 @@ namespace View
             ShowLevelBox(Btn_8, 8, BtnTalk[7]);
             Btn_Hide.onClick.AddListener(() =>
             {
-                mFacade.PlayEffectSound("Button");
+                mFacade.PlayEffectSound(Global.GameEnum.EffectClip.Button);
                 HideLevelBox(); 
             });
             Btn_Close.onClick.AddListener(() =>
             {
-                mFacade.PlayEffectSound("Button");
+                mFacade.PlayEffectSound(Global.GameEnum.EffectClip.Button);
                 mFacade.ShowXunWenMessage(() => { mFacade.PopPanel();mFacade.PopPanel(); },14);
             });
             Btn_Exit.onClick.AddListener(() => {
-                mFacade.PlayEffectSound("Button");
+                mFacade.PlayEffectSound(Global.GameEnum.EffectClip.Button);
                 mFacade.PopPanel();
             });
             Btn_Submit.onClick.AddListener(() =>
             {
-                mFacade.PlayEffectSound("Button");
+                mFacade.PlayEffectSound(Global.GameEnum.EffectClip.Button);
                 control_programPanel.OnSubmitClick();
             });
         }
@@ -116,7 +116,7 @@ namespace View
         public void ShowLevelBox(Button btn,int Level,string Content)
         {
             btn.onClick.AddListener(() => {
-                mFacade.PlayEffectSound("Button");
+                mFacade.PlayEffectSound(Global.GameEnum.EffectClip.Button);
                 LevelBox.SetActive(true);
                 Attr_Level.text= "等级："+Level;
                 Attr_Content.text = Content;

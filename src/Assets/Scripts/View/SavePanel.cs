@@ -29,17 +29,17 @@ namespace View
         {
             Btn_Save.onClick.AddListener(() =>
             {
-                mFacade.PlayEffectSound("Button");
+                mFacade.PlayEffectSound(Global.GameEnum.EffectClip.Button);
                 control_savePanel.OnSaveClick();
             });
             Btn_Load.onClick.AddListener(() =>
             {
-                mFacade.PlayEffectSound("Button");
+                mFacade.PlayEffectSound(Global.GameEnum.EffectClip.Button);
                 control_savePanel.OnLoadClick();
             });
             Btn_Close.onClick.AddListener(() =>
             {
-                mFacade.PlayEffectSound("Button");
+                mFacade.PlayEffectSound(Global.GameEnum.EffectClip.Button);
                 mUIMananger.PopUIPanel();
             });
         }

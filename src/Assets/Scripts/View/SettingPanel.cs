@@ -51,7 +51,7 @@ namespace View
         }
         private void OnCloseClick()
         {
-            mFacade.PlayEffectSound("Button");
+            mFacade.PlayEffectSound(GameEnum.EffectClip.Button);
             mUIMananger.PopUIPanel();
         }
         private void OnBgSliderChange(float b)

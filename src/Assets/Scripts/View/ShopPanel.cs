@@ -110,13 +110,13 @@ namespace View
             //关闭购物栏按钮
             Btn_Exit.onClick.AddListener(delegate
             {
-                mFacade.PlayEffectSound("Button");
+                mFacade.PlayEffectSound(Global.GameEnum.EffectClip.Button);
                 buyPanel.SetActive(false);
             });
             //关闭商店按钮
             Btn_Close.onClick.AddListener(delegate
             {
-                mFacade.PlayEffectSound("Button");
+                mFacade.PlayEffectSound(Global.GameEnum.EffectClip.Button);
                 mUIMananger.PopUIPanel();
             });
             //商店购买按钮
@@ -131,7 +131,7 @@ namespace View
         {
             btn.onClick.AddListener(delegate
             {
-                mFacade.PlayEffectSound("Button");
+                mFacade.PlayEffectSound(Global.GameEnum.EffectClip.Button);
                 CurrentType = type;          
             });
         }

@@ -109,7 +109,7 @@ namespace View
             Btn_Submit.onClick.AddListener(control_shufaPanel.OnSubmitClick);
             Btn_Close.onClick.AddListener(delegate
             {
-                mFacade.PlayEffectSound("Button");
+                mFacade.PlayEffectSound(Global.GameEnum.EffectClip.Button);
                 mFacade.ShowXunWenMessage(delegate
                 {
                     mFacade.PopPanel();
@@ -117,7 +117,7 @@ namespace View
                 }, 13);               
             });
             Btn_Exit.onClick.AddListener(delegate {
-                mFacade.PlayEffectSound("Button");
+                mFacade.PlayEffectSound(Global.GameEnum.EffectClip.Button);
                 mFacade.PopPanel();                
             });
         }

@@ -85,7 +85,7 @@ namespace View
         {
             Btn_Close.onClick.AddListener(delegate
             {
-                mFacade.PlayEffectSound("Button");
+                mFacade.PlayEffectSound(Global.GameEnum.EffectClip.Button);
                 mFacade.ShowXunWenMessage(delegate {
                     mUIMananger.PopUIPanel();
                     mUIMananger.PopUIPanel();
@@ -93,13 +93,13 @@ namespace View
             });
             Btn_Exit.onClick.AddListener(delegate
             {
-                mFacade.PlayEffectSound("Button");
+                mFacade.PlayEffectSound(Global.GameEnum.EffectClip.Button);
                 mUIMananger.PopUIPanel();
             });
 
             Btn_Start.onClick.AddListener(delegate
             {
-                mFacade.PlayEffectSound("Button");
+                mFacade.PlayEffectSound(Global.GameEnum.EffectClip.Button);
                 Btn_Start.interactable = false;
                 Btn_Close.interactable = false;
                 control_singPanel.Daojishi();
@@ -113,7 +113,7 @@ namespace View
         {
             btn.onClick.AddListener(delegate
             {
-                mFacade.PlayEffectSound("Button");
+                mFacade.PlayEffectSound(Global.GameEnum.EffectClip.Button);
                 action.Invoke();
             });
         }

@@ -44,7 +44,7 @@ namespace View
             Btn_GameSetting = Global.UnityTools.FindChildComponent<Button>("Btn_GameSetting", this.transform);
             Txt_Title = Global.UnityTools.FindChildComponent<Text>("Text_Title", this.transform);
             Btn_GameSetting.onClick.AddListener(delegate {
-                mFacade.PlayEffectSound("Button");
+                mFacade.PlayEffectSound(Global.GameEnum.EffectClip.Button);
                 mUIMananger.PushUIPanel(Global.GameEnum.GameUIPanel.SettingPanel);
             });
             StartCoroutine("StarRotate");
@@ -55,7 +55,7 @@ namespace View
         /// </summary>
         private void OnStartClick()
         {
-            mFacade.PlayEffectSound("Button");
+            mFacade.PlayEffectSound(Global.GameEnum.EffectClip.Button);
             //打开创建玩家UI界面
             mUIMananger.PopUIPanel();
             mUIMananger.PushUIPanel(Global.GameEnum.GameUIPanel.PlayerCreatePanel);
@@ -69,7 +69,7 @@ namespace View
         /// </summary>
         private void OnContinueClick()
         {
-            mFacade.PlayEffectSound("Button");
+            mFacade.PlayEffectSound(Global.GameEnum.EffectClip.Button);
             GameObject SavePanel = mUIMananger.PushUIPanel(Global.GameEnum.GameUIPanel.SavePanel).gameObject;
             Control.Control_SavePanel control = SavePanel.GetComponent<Control.Control_SavePanel>();
             control.SetStartPanel();

@@ -147,13 +147,13 @@ namespace View
             Btn_Stock.onClick.AddListener(control_stockPanel.OnStockClick);
             Btn_My.onClick.AddListener(control_stockPanel.OnMyClick);
             Btn_Exit.onClick.AddListener(() => {
-                mFacade.PlayEffectSound("Button");
+                mFacade.PlayEffectSound(EffectClip.Button);
                 control_stockPanel.Pause = false;
                 BuyPanel.SetActive(false);
             });
             Btn_Close.onClick.AddListener(() =>
             {
-                mFacade.PlayEffectSound("Button");
+                mFacade.PlayEffectSound(EffectClip.Button);
                 mUIMananger.PopUIPanel();
             });
         }

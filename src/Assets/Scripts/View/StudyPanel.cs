@@ -118,7 +118,7 @@ namespace View
         void ButtonEventInit() 
         {
             Btn_Close.onClick.AddListener(() => {
-                mFacade.PlayEffectSound("Button");
+                mFacade.PlayEffectSound(EffectClip.Button);
                 mUIMananger.PopUIPanel();
             });
 
@@ -135,7 +135,7 @@ namespace View
         void ButtonEvent(Button btn,AttrType type) 
         {
             btn.onClick.AddListener(() => {
-                mFacade.PlayEffectSound("Button");
+                mFacade.PlayEffectSound(EffectClip.Button);
                 CurrentAttrType = type;
             });
         }

@@ -50,19 +50,19 @@ namespace View
         {
             Btn_Exit.onClick.AddListener(() =>
             {
-                mFacade.PlayEffectSound("Button");
+                mFacade.PlayEffectSound(GameEnum.EffectClip.Button);
                 mUIMananger.PopUIPanel();
             });
 
             Btn_Start.onClick.AddListener(() =>
             {
-                mFacade.PlayEffectSound("Button");
+                mFacade.PlayEffectSound(GameEnum.EffectClip.Button);
                 Btn_Start.interactable = false;
                 control_tiyuPanel.Daojishi();
             });
             Btn_Close.onClick.AddListener(() =>
             {
-                mFacade.PlayEffectSound("Button");
+                mFacade.PlayEffectSound(GameEnum.EffectClip.Button);
                 mUIMananger.PopUIPanel();
             });
 

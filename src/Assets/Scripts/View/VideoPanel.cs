@@ -94,7 +94,7 @@ namespace View
         void ButtonEventInit()
         {
             Btn_Close.onClick.AddListener(() => {
-                mFacade.PlayEffectSound("Button");
+                mFacade.PlayEffectSound(EffectClip.Button);
                 mUIMananger.PopUIPanel();
             });
 
@@ -110,7 +110,7 @@ namespace View
         void ButtonEvent(Button btn, AttrType type)
         {
             btn.onClick.AddListener(() => {
-                mFacade.PlayEffectSound("Button");
+                mFacade.PlayEffectSound(EffectClip.Button);
                 CurrentAttrType = type;
             });
         }

@@ -121,8 +121,8 @@ namespace View
 
         private void ButtonEventInit()
         {
-            Btn_Close.onClick.AddListener(() => { mFacade.PlayEffectSound("Button"); mUIMananger.PopUIPanel(); });
-            Btn_Return.onClick.AddListener(() => { mFacade.PlayEffectSound("Button"); ConfirmPanel.SetActive(false); });
+            Btn_Close.onClick.AddListener(() => { mFacade.PlayEffectSound(EffectClip.Button); mUIMananger.PopUIPanel(); });
+            Btn_Return.onClick.AddListener(() => { mFacade.PlayEffectSound(EffectClip.Button); ConfirmPanel.SetActive(false); });
             ButtonEvent(Btn_1, WorkType.GreenHand);
             ButtonEvent(Btn_3, WorkType.Easy);
             ButtonEvent(Btn_5, WorkType.Normal);
@@ -133,7 +133,7 @@ namespace View
 
         private void ButtonEvent(Button btn, WorkType type)
         {
-            btn.onClick.AddListener(() => { mFacade.PlayEffectSound("Button"); CurrentAttrType = type; });
+            btn.onClick.AddListener(() => { mFacade.PlayEffectSound(EffectClip.Button); CurrentAttrType = type; });
         }
 
         public GameObject GetConfirmPanel()

@@ -73,7 +73,7 @@ namespace View
 
         public void AddOkEvent(UnityAction btnevent)
         {
-            mFacade.PlayEffectSound("Button");
+            mFacade.PlayEffectSound(EffectClip.Button);
             Btn_OK.onClick.RemoveAllListeners();
             Btn_OK.onClick.AddListener(() =>
             {
@@ -83,7 +83,7 @@ namespace View
 
         private void CancelClick()
         {
-            mFacade.PlayEffectSound("Button");
+            mFacade.PlayEffectSound(EffectClip.Button);
             Background.transform.DOLocalJump(new Vector3(0, 5, 0), 10, 2, 0.5f).OnComplete(() =>
             {
                 mUIMananger.PopUIPanel();
