@@ -131,7 +131,7 @@ namespace View
 			int yishu = int.Parse(Attr_Yishu.text);
 			List<StockData> stocks = JsonControl.GetInstance().LoadJsonData<StockData>("AttrJson/StockData.json");
 
-			mFacade.GetPlayerManager().CreateOrLoadPlayer(name, icon, wenke, yishu, tiyu, like, jisuanji, jingji, 1000, 6, 1, GameEnum.WorkState.无业游民, GameEnum.Weather.Sun, false, new List<ShopData>(), stocks, 0, new EventData());
+			mFacade.GetPlayerManager().CreateOrLoadPlayer(name, icon, wenke, yishu, tiyu, like, jisuanji, jingji, StaticAndConstData.ORIGINAL_MONEY, StaticAndConstData.ORIGINAL_ACTION_POINT, StaticAndConstData.ORIGINAL_DAY, StaticAndConstData.ORIGINAL_WORK_STATE, StaticAndConstData.ORIGINAL_WEATHER, false, new List<ShopData>(), stocks, 0, new EventData());
 			mUIMananger.PopUIPanel();
             if (mUIMananger.GetStackCount()>0)
             {

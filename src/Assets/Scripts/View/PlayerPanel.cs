@@ -69,7 +69,7 @@ namespace View
             Attr_Target = UnityTools.FindChildComponent<Text>("Attr_Target", this.transform);
             Attr_Tiyu = UnityTools.FindChildComponent<Text>("Attr_Tiyu", this.transform);
             Player_Icon = UnityTools.FindChildComponent<Image>("PlayerIcon", this.transform);
-            Attr_Target.text = (500000).ToString();
+            Attr_Target.text = StaticAndConstData.TARGET_MONEY.ToString();
             Model.PlayerData.event_PlayerData += RegisterPlayerEvent;
             Model.GameSystemData.event_SystemData += RegisterSystemData;
             playerManager .RefreshPlayerData();
