@@ -137,8 +137,8 @@ namespace View
             {
 				mUIMananger.PopUIPanel();
 			}
-			var p = mUIMananger.PushUIPanel(GameEnum.GameUIPanel.MainPanel) as MainPanel;
-			p.IsFirst = true;
+			var mainPanel = mUIMananger.PushUIPanel(GameEnum.GameUIPanel.MainPanel) as MainPanel;
+			mainPanel.IsFirst = true;
 			mFacade.Fade(2, true);
 		}
 
@@ -148,8 +148,7 @@ namespace View
 		}
 		void RandomAttr(Text text)
 		{
-			int r = Random.Range(0, 31);
-			text.text = r.ToString();
+			text.text = Random.Range(0, 31).ToString();
 		}
 	}
 }
