@@ -94,20 +94,20 @@ namespace View
         public override void LanguageAttrJudge()
         {
             
-            string str="";
+            string workStateText="";
             switch(playerManager.GetWorkState())
             {
                 case GameEnum.WorkState.无业游民:
-                    str = AttrLanguage[0].AttrTypeValue[0];
+                    workStateText = AttrLanguage[0].AttrTypeValue[0];
                     break;
                 case GameEnum.WorkState.个体户:
-                    str = AttrLanguage[0].AttrTypeValue[1];
+                    workStateText = AttrLanguage[0].AttrTypeValue[1];
                     break;
                 case GameEnum.WorkState.就业:
-                    str = AttrLanguage[0].AttrTypeValue[2];
+                    workStateText = AttrLanguage[0].AttrTypeValue[2];
                     break;
             }
-            Attr_State.text = str;
+            Attr_State.text = workStateText;
         }
         private void RegisterSystemData(StaticAndConstData.MessageValues kv)
         {
