@@ -54,7 +54,7 @@ namespace View
             mFacade.PlayEffectSound(GameEnum.EffectClip.Button);
             mUIMananger.PopUIPanel();
         }
-        private void OnBgSliderChange(float b)
+        private void OnBgSliderChange(float value)
         {
             if (Sli_Bg.value <= 0)
             {
@@ -69,18 +69,18 @@ namespace View
         }
         private void InitLanguageValueInDrop()
         {
-            List<string> str = new List<string>();
-            foreach (var i in Enum.GetValues(typeof(GameEnum.Language)))
+            List<string> options = new List<string>();
+            foreach (var lang in Enum.GetValues(typeof(GameEnum.Language)))
             {
-                if (i.ToString() == "Chinese")
+                if (lang.ToString() == "Chinese")
                 {
-                    str.Add("简体中文");
+                    options.Add("简体中文");
                 }
-                else { str.Add(i.ToString()); }
+                else { options.Add(lang.ToString()); }
             }
-            Sel_Language.AddOptions(str);
+            Sel_Language.AddOptions(options);
         }
-        private void OnSgSliderChange(float b)
+        private void OnSgSliderChange(float value)
         {
             if (Sli_Sg.value <= 0)
             {
@@ -111,7 +111,7 @@ namespace View
                 Icon.sprite = MusicSprites[0];
         }
 
-        private void OnDropDownChange(int i)
+        private void OnDropDownChange(int index)
         {
             mFacade.SetLanguage(Sel_Language.value);
             Sel_Language.value= (int)mFacade.GetCurrentLanguage();
