@@ -130,8 +130,8 @@ namespace View
 		{
 			if (kv.Key == "Weather"&& Attr_Weather)
 			{				
-				Enum.TryParse(kv.Values.ToString(), out GameEnum.Weather e);
-				Attr_Weather.text = WeatherString(e);
+				Enum.TryParse(kv.Values.ToString(), out GameEnum.Weather weather);
+				Attr_Weather.text = WeatherString(weather);
 			}
 		}
 
