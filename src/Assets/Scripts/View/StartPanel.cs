@@ -70,8 +70,8 @@ namespace View
         private void OnContinueClick()
         {
             mFacade.PlayEffectSound(Global.GameEnum.EffectClip.Button);
-            GameObject SavePanel = mUIMananger.PushUIPanel(Global.GameEnum.GameUIPanel.SavePanel).gameObject;
-            Control.Control_SavePanel control = SavePanel.GetComponent<Control.Control_SavePanel>();
+            GameObject savePanel = mUIMananger.PushUIPanel(Global.GameEnum.GameUIPanel.SavePanel).gameObject;
+            Control.Control_SavePanel control = savePanel.GetComponent<Control.Control_SavePanel>();
             control.SetStartPanel();
             control.Invoke("OnLoadClick", 0.01f);
         }
