@@ -91,20 +91,20 @@ namespace View
             Btn_Continue.GetComponentInChildren<Text>().text = language.ComponentText[6];
         }
 
-        public void SetTextPoint(string s)
+        public void SetTextPoint(string text)
         {           
             if (!Txt_Point)
             {
                 Txt_Point = UnityTools.FindChildComponent<Text>("Txt_Point", transform);
 
             }
-            Txt_Point.text = s;
+            Txt_Point.text = text;
         }
 
-        public void SetMessageShow(string s)
+        public void SetMessageShow(string message)
         {
             Txt_Message.gameObject.SetActive(true);
-            Txt_Message.text = s;
+            Txt_Message.text = message;
             Txt_Message.DOFade(1, 1).OnComplete(delegate {
                 Txt_Message.gameObject.SetActive(false);
 
