@@ -132,7 +132,7 @@ namespace View
         public void SetReuslt(int Rate,int money)
         {
             Pingfen.SetActive(true);
-            Txt_Rate.text = Txt_Rate.text = language.ComponentText[14]+"\n"+Rate+"%";
+            Txt_Rate.text = language.ComponentText[14]+"\n"+Rate+"%";
             Txt_Money.text = language.ComponentText[15] + "\n" + money;//获得金额显示
         }
 
