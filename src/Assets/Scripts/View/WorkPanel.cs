@@ -38,15 +38,15 @@ namespace View
 
         private Control_WorkPanel control_workPanel;
 
-        private WorkType currentAttrType;
+        private WorkType currentWorkType;
 
-        public WorkType CurrentAttrType
+        public WorkType CurrentWorkType
         {
-            get { return currentAttrType; }
+            get { return currentWorkType; }
             set
             {
-                currentAttrType = value;
-                control_workPanel.OnTypeChange(CurrentAttrType);
+                currentWorkType = value;
+                control_workPanel.OnTypeChange(CurrentWorkType);
                 OnTypeChange();
             }
         }
@@ -93,7 +93,7 @@ namespace View
 
         public override void LanguageAttrJudge()
         {
-            Txt_Current.text = language.ComponentText[1] + TypeString2(currentAttrType);
+            Txt_Current.text = language.ComponentText[1] + TypeString2(currentWorkType);
             Btn_1.GetComponentInChildren<Text>().text = AttrLanguage[5].AttrTypeValue[0];
             Btn_2.GetComponentInChildren<Text>().text = AttrLanguage[5].AttrTypeValue[1];
             Btn_3.GetComponentInChildren<Text>().text = AttrLanguage[5].AttrTypeValue[2];
@@ -101,7 +101,7 @@ namespace View
             Btn_5.GetComponentInChildren<Text>().text = AttrLanguage[5].AttrTypeValue[4];
             Btn_6.GetComponentInChildren<Text>().text = AttrLanguage[5].AttrTypeValue[5];
             Txt_Tips.text = language.ComponentText[8];
-            control_workPanel.OnTypeChange(CurrentAttrType);
+            control_workPanel.OnTypeChange(CurrentWorkType);
         }
 
         private void InitConfirmPanel()
@@ -133,7 +133,7 @@ namespace View
 
         private void ButtonEvent(Button btn, WorkType type)
         {
-            btn.onClick.AddListener(() => { mFacade.PlayEffectSound(EffectClip.Button); CurrentAttrType = type; });
+            btn.onClick.AddListener(() => { mFacade.PlayEffectSound(EffectClip.Button); CurrentWorkType = type; });
         }
 
         public GameObject GetConfirmPanel()
@@ -160,7 +160,7 @@ namespace View
 
         private void OnTypeChange()
         {
-            Txt_Current.text = language.ComponentText[1] + TypeString2(currentAttrType);
+            Txt_Current.text = language.ComponentText[1] + TypeString2(currentWorkType);
         }
 
 
