@@ -159,7 +159,7 @@ namespace View
             return AttrLanguage[1].AttrTypeValue[(int)type];
         }
 
-        protected string TypeString2(WorkType type)
+        protected string WorkTypeString(WorkType type)
         {
             return AttrLanguage[10].AttrTypeValue[(int)type];
         }

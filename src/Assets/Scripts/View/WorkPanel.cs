@@ -93,7 +93,7 @@ namespace View
 
         public override void LanguageAttrJudge()
         {
-            Txt_Current.text = language.ComponentText[1] + TypeString2(currentWorkType);
+            Txt_Current.text = language.ComponentText[1] + WorkTypeString(currentWorkType);
             Btn_1.GetComponentInChildren<Text>().text = AttrLanguage[5].AttrTypeValue[0];
             Btn_2.GetComponentInChildren<Text>().text = AttrLanguage[5].AttrTypeValue[1];
             Btn_3.GetComponentInChildren<Text>().text = AttrLanguage[5].AttrTypeValue[2];
@@ -160,7 +160,7 @@ namespace View
 
         private void OnTypeChange()
         {
-            Txt_Current.text = language.ComponentText[1] + TypeString2(currentWorkType);
+            Txt_Current.text = language.ComponentText[1] + WorkTypeString(currentWorkType);
         }
 
 
