@@ -169,11 +169,11 @@ namespace View
         {
             LevelBox.SetActive(false);
         }
-        public void SetReuslt(string text1,string text2,int money)
+        public void SetReuslt(string judge1Comment,string judge2Comment,int money)
         {
             Pingfen.SetActive(true);
-            Txt_P1.text = text1;
-            Txt_P2.text = text2;
+            Txt_P1.text = judge1Comment;
+            Txt_P2.text = judge2Comment;
             Txt_Money.text = language.ComponentText[11]+money.ToString();
             
 
