@@ -148,10 +148,10 @@ namespace View
         /// <summary>
         /// 时间文本
         /// </summary>
-        /// <param name="t"></param>
-        public void SetTime(int t)
+        /// <param name="time"></param>
+        public void SetTime(int time)
         {
-            Txt_Timer.text = language.ComponentText[1] + t;
+            Txt_Timer.text = language.ComponentText[1] + time;
         }
 
         /// <summary>
