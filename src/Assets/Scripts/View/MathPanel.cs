@@ -61,7 +61,7 @@ namespace View
         {
 			Btn_Exit.onClick.AddListener(delegate
 			{
-				mFacade.PlayEffectSound("Button");
+				mFacade.PlayEffectSound(GameEnum.EffectClip.Button);
 				mUIMananger.PopUIPanel();
 			});
 			BtnEvent(Btn_OK, control_mathPanel.Add);
@@ -75,7 +75,7 @@ namespace View
         {
             btn.onClick.AddListener(delegate
             {
-                mFacade.PlayEffectSound("Button");
+                mFacade.PlayEffectSound(GameEnum.EffectClip.Button);
                 action();
             });
         }
@@ -91,20 +91,20 @@ namespace View
             Btn_Continue.GetComponentInChildren<Text>().text = language.ComponentText[6];
         }
 
-        public void SetTextPoint(string s)
+        public void SetTextPoint(string text)
         {           
             if (!Txt_Point)
             {
                 Txt_Point = UnityTools.FindChildComponent<Text>("Txt_Point", transform);
 
             }
-            Txt_Point.text = s;
+            Txt_Point.text = text;
         }
 
-        public void SetMessageShow(string s)
+        public void SetMessageShow(string message)
         {
             Txt_Message.gameObject.SetActive(true);
-            Txt_Message.text = s;
+            Txt_Message.text = message;
             Txt_Message.DOFade(1, 1).OnComplete(delegate {
                 Txt_Message.gameObject.SetActive(false);
 

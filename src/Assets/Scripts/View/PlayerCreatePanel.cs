@@ -85,7 +85,7 @@ namespace View
 
 		void OnLeftClick()
 		{
-			mFacade.PlayEffectSound("Button");
+			mFacade.PlayEffectSound(GameEnum.EffectClip.Button);
 			IconIndex--;
 			if (IconIndex < 0)
 			{
@@ -96,14 +96,14 @@ namespace View
 
 		void OnRightClick()
 		{
-			mFacade.PlayEffectSound("Button");
+			mFacade.PlayEffectSound(GameEnum.EffectClip.Button);
 			IconIndex = (IconIndex + 1) % Sprites.Count;
 			ChangeSprite();
 		}
 
 		void OnRandomClick()
 		{
-			mFacade.PlayEffectSound("Button");
+			mFacade.PlayEffectSound(GameEnum.EffectClip.Button);
 			RandomAttr(Attr_Jingji);
 			RandomAttr(Attr_Wenke);
 			RandomAttr(Attr_Like);
@@ -114,7 +114,7 @@ namespace View
 
 		void OnCreateClick()
 		{
-			mFacade.PlayEffectSound("Button");
+			mFacade.PlayEffectSound(GameEnum.EffectClip.Button);
             if (Inp_Name.text.Length <= 0)
             {
 				mUIMananger.ShowTipMessage(0);
@@ -131,14 +131,14 @@ namespace View
 			int yishu = int.Parse(Attr_Yishu.text);
 			List<StockData> stocks = JsonControl.GetInstance().LoadJsonData<StockData>("AttrJson/StockData.json");
 
-			mFacade.GetPlayerManager().CreateOrLoadPlayer(name, icon, wenke, yishu, tiyu, like, jisuanji, jingji, 1000, 6, 1, GameEnum.WorkState.无业游民, GameEnum.Weather.Sun, false, new List<ShopData>(), stocks, 0, new EventData());
+			mFacade.GetPlayerManager().CreateOrLoadPlayer(name, icon, wenke, yishu, tiyu, like, jisuanji, jingji, StaticAndConstData.ORIGINAL_MONEY, StaticAndConstData.ORIGINAL_ACTION_POINT, StaticAndConstData.ORIGINAL_DAY, StaticAndConstData.ORIGINAL_WORK_STATE, StaticAndConstData.ORIGINAL_WEATHER, false, new List<ShopData>(), stocks, 0, new EventData());
 			mUIMananger.PopUIPanel();
             if (mUIMananger.GetStackCount()>0)
             {
 				mUIMananger.PopUIPanel();
 			}
-			var p = mUIMananger.PushUIPanel(GameEnum.GameUIPanel.MainPanel) as MainPanel;
-			p.IsFirst = true;
+			var mainPanel = mUIMananger.PushUIPanel(GameEnum.GameUIPanel.MainPanel) as MainPanel;
+			mainPanel.IsFirst = true;
 			mFacade.Fade(2, true);
 		}
 
@@ -148,8 +148,7 @@ namespace View
 		}
 		void RandomAttr(Text text)
 		{
-			int r = Random.Range(0, 31);
-			text.text = r.ToString();
+			text.text = Random.Range(0, 31).ToString();
 		}
 	}
 }

@@ -36,7 +36,7 @@ namespace View
             Btn_Close = UnityTools.FindChildComponent<Button>("Btn_Close", this.transform);
             Btn_Close.onClick.AddListener(() =>
             {
-                mFacade.PlayEffectSound("Button");
+                mFacade.PlayEffectSound(GameEnum.EffectClip.Button);
                 mUIMananger.PopUIPanel();
             });
         }
@@ -69,7 +69,7 @@ namespace View
             Attr_Target = UnityTools.FindChildComponent<Text>("Attr_Target", this.transform);
             Attr_Tiyu = UnityTools.FindChildComponent<Text>("Attr_Tiyu", this.transform);
             Player_Icon = UnityTools.FindChildComponent<Image>("PlayerIcon", this.transform);
-            Attr_Target.text = (500000).ToString();
+            Attr_Target.text = StaticAndConstData.TARGET_MONEY.ToString();
             Model.PlayerData.event_PlayerData += RegisterPlayerEvent;
             Model.GameSystemData.event_SystemData += RegisterSystemData;
             playerManager .RefreshPlayerData();
@@ -94,20 +94,20 @@ namespace View
         public override void LanguageAttrJudge()
         {
             
-            string str="";
+            string workStateText="";
             switch(playerManager.GetWorkState())
             {
                 case GameEnum.WorkState.无业游民:
-                    str = AttrLanguage[0].AttrTypeValue[0];
+                    workStateText = AttrLanguage[0].AttrTypeValue[0];
                     break;
                 case GameEnum.WorkState.个体户:
-                    str = AttrLanguage[0].AttrTypeValue[1];
+                    workStateText = AttrLanguage[0].AttrTypeValue[1];
                     break;
                 case GameEnum.WorkState.就业:
-                    str = AttrLanguage[0].AttrTypeValue[2];
+                    workStateText = AttrLanguage[0].AttrTypeValue[2];
                     break;
             }
-            Attr_State.text = str;
+            Attr_State.text = workStateText;
         }
         private void RegisterSystemData(StaticAndConstData.MessageValues kv)
         {

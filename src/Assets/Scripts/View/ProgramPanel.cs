@@ -71,7 +71,7 @@ namespace View
             BtnTalk = mFacade.ReturnNeedAttrPanelLanguagePack<string>(Global.GameEnum.GameUIPanel.ProgramPanel);
             Btn_Up.onClick.AddListener(() =>
             {
-                mFacade.PlayEffectSound("Button");
+                mFacade.PlayEffectSound(Global.GameEnum.EffectClip.Button);
                 control_programPanel.OnUpClick();
             });
             ShowLevelBox(Btn_1, 1, BtnTalk[0]);
@@ -84,21 +84,21 @@ namespace View
             ShowLevelBox(Btn_8, 8, BtnTalk[7]);
             Btn_Hide.onClick.AddListener(() =>
             {
-                mFacade.PlayEffectSound("Button");
+                mFacade.PlayEffectSound(Global.GameEnum.EffectClip.Button);
                 HideLevelBox(); 
             });
             Btn_Close.onClick.AddListener(() =>
             {
-                mFacade.PlayEffectSound("Button");
+                mFacade.PlayEffectSound(Global.GameEnum.EffectClip.Button);
                 mFacade.ShowXunWenMessage(() => { mFacade.PopPanel();mFacade.PopPanel(); },14);
             });
             Btn_Exit.onClick.AddListener(() => {
-                mFacade.PlayEffectSound("Button");
+                mFacade.PlayEffectSound(Global.GameEnum.EffectClip.Button);
                 mFacade.PopPanel();
             });
             Btn_Submit.onClick.AddListener(() =>
             {
-                mFacade.PlayEffectSound("Button");
+                mFacade.PlayEffectSound(Global.GameEnum.EffectClip.Button);
                 control_programPanel.OnSubmitClick();
             });
         }
@@ -116,7 +116,7 @@ namespace View
         public void ShowLevelBox(Button btn,int Level,string Content)
         {
             btn.onClick.AddListener(() => {
-                mFacade.PlayEffectSound("Button");
+                mFacade.PlayEffectSound(Global.GameEnum.EffectClip.Button);
                 LevelBox.SetActive(true);
                 Attr_Level.text= "等级："+Level;
                 Attr_Content.text = Content;
@@ -169,11 +169,11 @@ namespace View
         {
             LevelBox.SetActive(false);
         }
-        public void SetReuslt(string text1,string text2,int money)
+        public void SetReuslt(string judge1Comment,string judge2Comment,int money)
         {
             Pingfen.SetActive(true);
-            Txt_P1.text = text1;
-            Txt_P2.text = text2;
+            Txt_P1.text = judge1Comment;
+            Txt_P2.text = judge2Comment;
             Txt_Money.text = language.ComponentText[11]+money.ToString();
             
 

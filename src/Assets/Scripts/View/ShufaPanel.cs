@@ -109,7 +109,7 @@ namespace View
             Btn_Submit.onClick.AddListener(control_shufaPanel.OnSubmitClick);
             Btn_Close.onClick.AddListener(delegate
             {
-                mFacade.PlayEffectSound("Button");
+                mFacade.PlayEffectSound(Global.GameEnum.EffectClip.Button);
                 mFacade.ShowXunWenMessage(delegate
                 {
                     mFacade.PopPanel();
@@ -117,7 +117,7 @@ namespace View
                 }, 13);               
             });
             Btn_Exit.onClick.AddListener(delegate {
-                mFacade.PlayEffectSound("Button");
+                mFacade.PlayEffectSound(Global.GameEnum.EffectClip.Button);
                 mFacade.PopPanel();                
             });
         }
@@ -132,7 +132,7 @@ namespace View
         public void SetReuslt(int Rate,int money)
         {
             Pingfen.SetActive(true);
-            Txt_Rate.text = Txt_Rate.text = language.ComponentText[14]+"\n"+Rate+"%";
+            Txt_Rate.text = language.ComponentText[14]+"\n"+Rate+"%";
             Txt_Money.text = language.ComponentText[15] + "\n" + money;//获得金额显示
         }
 
