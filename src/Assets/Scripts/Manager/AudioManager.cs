@@ -32,7 +32,7 @@ namespace Manager
 
             _EffectClip = _AudioSource.AddComponent<AudioSource>();
 
-            _BgClip.clip = GetAudioClip("Background");
+            _BgClip.clip = GetAudioClip(StaticAndConstData.AUDIO_BACKGROUND_MUSIC);
 
             _BgClip.playOnAwake = true;
 
