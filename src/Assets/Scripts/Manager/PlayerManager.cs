@@ -29,7 +29,7 @@ namespace Manager
         /// <summary>
         /// 财富目标数额
         /// </summary>
-        public const int TargetMoney = 500000;
+        public const int TargetMoney = StaticAndConstData.TARGET_MONEY;
 
         /// <summary>
         /// 当前步数
@@ -404,7 +404,7 @@ namespace Manager
         /// </summary>
         public void ActionPointReset()
         {
-            SystemData.ActionPoint = 6;
+            SystemData.ActionPoint = StaticAndConstData.ORIGINAL_ACTION_POINT;
         }
 
         /// <summary>
