@@ -182,17 +182,17 @@ namespace Manager
         /// </summary>
         public void AddInBag(ShopData data)
         {
-            var check = false;
+            var found = false;
             foreach (var item in BagList)
             {
                 if (item.id == data.id)
                 {
                     item.Num += data.Num;
-                    check = true;
+                    found = true;
                     break;
                 }
             }
-            if (!check)
+            if (!found)
             {
                 BagList.Add(data);
             }
@@ -505,44 +505,44 @@ namespace Manager
         private void OnEnding()
         {
             mfacade.PopPanel();
-            var m = mfacade.PushPanel(GameEnum.GameUIPanel.OverPanel) as View.OverPanel;
+            var overPanel = mfacade.PushPanel(GameEnum.GameUIPanel.OverPanel) as View.OverPanel;
 
             if (GetMoney() >= TargetMoney)
             {
                 if (AttrJudge(299))
                 {
-                    m.SetEnd(9);
+                    overPanel.SetEnd(9);
                 }
                 else
                 {
-                    m.SetEnd(EndJudage(199));
+                    overPanel.SetEnd(EndJudage(199));
                 }
             }
             else
             {
-                m.SetEnd(1);
+                overPanel.SetEnd(1);
             }
         }
 
-        private bool AttrJudge(int i)
+        private bool AttrJudge(int threshold)
         {
-            if(GetWenkeValue()>i&&GetLikeValue()>i&&GetJingjiValue()>i&&GetJisuanjiValue()>i&&GetYishuValue()>i&&GetTiyuValue()>i)
+            if(GetWenkeValue()>threshold&&GetLikeValue()>threshold&&GetJingjiValue()>threshold&&GetJisuanjiValue()>threshold&&GetYishuValue()>threshold&&GetTiyuValue()>threshold)
             {
                 return true;
             }
             return false;
         }
 
-        private int EndJudage(int i)
+        private int EndJudage(int threshold)
         {
-            if (GetWenkeValue() > i && GetLikeValue() > i && GetJingjiValue() > i && GetJisuanjiValue() > i && GetYishuValue() > i && GetTiyuValue() > i)
+            if (GetWenkeValue() > threshold && GetLikeValue() > threshold && GetJingjiValue() > threshold && GetJisuanjiValue() > threshold && GetYishuValue() > threshold && GetTiyuValue() > threshold)
             {
-                return GetMax();
+                return GetMaxAttrEnd();
             }
             return 2;
         }
 
-        private int GetMax()
+        private int GetMaxAttrEnd()
         {
             var dic = new Dictionary<GameEnum.AttrType, int>{ 
                 { GameEnum.AttrType.Wenke,GetWenkeValue()},
@@ -555,7 +555,7 @@ namespace Manager
 
             var max = dic.Max(x => x.Value);
 
-            int target = 0;
+            int end = 0;
             foreach(var pair in dic)
             {
                 if (pair.Value == max)
@@ -563,28 +563,28 @@ namespace Manager
                     switch (pair.Key)
                     {
                         case GameEnum.AttrType.Wenke:
-                            target = 3;
+                            end = 3;
                             break;
                         case GameEnum.AttrType.Like:
-                            target = 4;
+                            end = 4;
                             break;
                         case GameEnum.AttrType.Yishu:
-                            target = 5;
+                            end = 5;
                             break;
                         case GameEnum.AttrType.Tiyu:
-                            target = 6;
+                            end = 6;
                             break;
                         case GameEnum.AttrType.Jisuanji:
-                            target = 7;
+                            end = 7;
                             break;
                         case GameEnum.AttrType.Jingji:
-                            target = 8;
+                            end = 8;
                             break;
                     }
                 }
             }
 
-            return target;
+            return end;
         }
 
         public override void Destroy()
