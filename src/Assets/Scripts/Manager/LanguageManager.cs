@@ -34,7 +34,7 @@ namespace Manager
 
         public void SetLanguage(GameEnum.Language language)
         {
-            GameEnum.Language x = currentLanguage;
+            GameEnum.Language previousLanguage = currentLanguage;
             currentLanguage = language;
             if (SwitchLanguage())
             {
@@ -44,24 +44,24 @@ namespace Manager
             else
             {
                 mfacade.ShowMessagePanel(1, 0);
-                currentLanguage = x;
-                if (x != language) SetLanguage(x);
+                currentLanguage = previousLanguage;
+                if (previousLanguage != language) SetLanguage(previousLanguage);
                 return;
             }
         }
 
         public UILanguage GetUILanguage(GameEnum.GameUIPanel type)
         {
-            UILanguage uILanguage = null;
+            UILanguage uiLanguage = null;
             foreach (UILanguage item in LanguagePack)
             {
                 if (item.GameUIPanel == System.Enum.GetName(typeof(GameEnum.GameUIPanel), type))
                 {
-                    uILanguage = item;
+                    uiLanguage = item;
                     break;
                 }
             }
-            return uILanguage;
+            return uiLanguage;
         }
 
         public List<AttrLanguage> GetAttrLanuagePack()
@@ -84,13 +84,13 @@ namespace Manager
 
         private bool SwitchLanguage()
         {
-            bool jumpOut = false;
+            bool found = false;
             foreach (var languagePath in LanguagePath)
             {
                 if (languagePath.LanguageName == System.Enum.GetName(typeof(GameEnum.Language), currentLanguage))
                 {
                     LanguagePack = JsonControl.GetInstance().LoadJsonDataSingle<UILanguageList>(languagePath.LanguagePath).UILanguages;
-                    jumpOut = true;
+                    found = true;
                     break;
                 }
             }
@@ -102,7 +102,7 @@ namespace Manager
                     break;
                 }
             }
-            return jumpOut;
+            return found;
         }
 
         public GameEnum.Language GetLanguage()
