@@ -35,10 +35,10 @@ namespace Manager
         /// <summary>
         /// 提供外部注入委托事件(导演模式)
         /// </summary>
-        /// <param name="a"></param>
-        public void InjectAction(Action a)
+        /// <param name="callback"></param>
+        public void InjectAction(Action callback)
         {
-            BtnClickCallBack = a;
+            BtnClickCallBack = callback;
         }
 
         /// <summary>
