@@ -24,45 +24,45 @@ namespace Global
         {
             for (int j = 0; j < Pools.Count; j++)
             {
-                Stack<GameObject> CSList = new Stack<GameObject>();
+                Stack<GameObject> pooledObjects = new Stack<GameObject>();
                 //初始创建好要存的对象数量
                 for (int i = 0; i < Pools[j].Count; i++)
                 {
                     var init = Object.Instantiate(Pools[j].go, this.transform);
                     init.SetActive(false);
-                    CSList.Push(init);
+                    pooledObjects.Push(init);
                 }
-                ObjectPoolDic.Add(j, CSList);
+                ObjectPoolDic.Add(j, pooledObjects);
             }
         }
 
         /// <summary>
         /// 从对象池中取得对象
         /// </summary>
-        /// <param name="i">取用的ID</param>
+        /// <param name="id">取用的ID</param>
         /// <returns>返回一个对象</returns>
-        public GameObject GetObject(int i)
+        public GameObject GetObject(int id)
         {
             
-            if (ObjectPoolDic[i].Count <= 0)
+            if (ObjectPoolDic[id].Count <= 0)
             {
                 
-                var go = Object.Instantiate(Pools[i].go, this.transform);
+                var go = Object.Instantiate(Pools[id].go, this.transform);
                 go.SetActive(false);
                 return go;
             }
             
-            return ObjectPoolDic[i].Pop();
+            return ObjectPoolDic[id].Pop();
         }
 
         /// <summary>
         /// 归还对象给对象池
         /// </summary>
-        /// <param name="i">传入当前ID</param>
+        /// <param name="id">传入当前ID</param>
         /// <param name="go">传入传回的对象</param>
-        public void ReturnPool(int i, GameObject go)
+        public void ReturnPool(int id, GameObject go)
         {
-            ObjectPoolDic[i].Push(go); 
+            ObjectPoolDic[id].Push(go); 
             go.transform.SetParent(this.transform);
             go.SetActive(false);
         }
