@@ -36,11 +36,10 @@ namespace Global
         /// </summary>
         private GameObject GetGameObjectPrefab(string name)
         {
-            string Path = PATH_PREFAB;
             GameObject loadPrefab;
             if (!_Pools.ContainsKey(name))
             {
-                loadPrefab = Resources.Load<GameObject>(Path + name);
+                loadPrefab = Resources.Load<GameObject>(PATH_PREFAB + name);
                 if (loadPrefab == null)
                 {
                     Debug.LogError("物体不存在或者名称有误");
@@ -68,13 +67,13 @@ namespace Global
             }
             if (parent != null)
             {
-                GameObject cloneObject = GameObject.Instantiate(prefab, parent) as GameObject;
+                GameObject cloneObject = GameObject.Instantiate(prefab, parent);
                 cloneObject.transform.localPosition = Vector2.zero;
                 cloneObject.transform.localScale = Vector3.one;
                 cloneObject.name = cloneObject.name.Substring(0, cloneObject.name.Length - 7);
                 return cloneObject;
             }
-            return GameObject.Instantiate(prefab) as GameObject;
+            return GameObject.Instantiate(prefab);
         }
         #endregion
 
