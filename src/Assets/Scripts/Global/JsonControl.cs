@@ -68,11 +68,11 @@ namespace Global
             }
         }
 
-        public void SaveJsonData<T>(string JsonName, T list)
+        public void SaveJsonData<T>(string JsonName, T data)
         {
             Json = "";
             string path = Application.persistentDataPath + "/" + JsonName + ".json";
-            Json = JsonUtility.ToJson(list);
+            Json = JsonUtility.ToJson(data);
 
             FileInfo file = new FileInfo(path);
             if (!file.Exists)
