@@ -57,8 +57,7 @@ namespace Model
         {
             if (event_SystemData != null)
             {
-                StaticAndConstData.MessageValues kv = new StaticAndConstData.MessageValues(MessageName, data);
-                event_SystemData(kv);
+                event_SystemData(new StaticAndConstData.MessageValues(MessageName, data));
             }
         }
     }

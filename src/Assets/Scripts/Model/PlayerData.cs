@@ -139,8 +139,7 @@ namespace Model
         {
             if (event_PlayerData != null)
             {
-                StaticAndConstData.MessageValues kv = new StaticAndConstData.MessageValues(MessageName, data);
-                event_PlayerData(kv);
+                event_PlayerData(new StaticAndConstData.MessageValues(MessageName, data));
             }
         }
 
