@@ -55,8 +55,7 @@ namespace Global
         #endregion
         public static string ReturnSingName()
         {
-            int Index = UnityEngine.Random.Range(0, SINGPANEL_MUSIC.Count);
-            return SINGPANEL_MUSIC[Index];
+            return SINGPANEL_MUSIC[UnityEngine.Random.Range(0, SINGPANEL_MUSIC.Count)];
         }
 
 
