@@ -160,7 +160,7 @@ namespace Game.Tests
             Assert.Equal(8, Player.GetActionPoint());
             Assert.Contains(Ui(GameUIPanel.TipsPanel, 32), Top());
             Run("click Btn_OK");
-            Events.SetBool(true);
+            Events.SetBtnShow(true);
             Player.WenkeAdd(50); Player.LikeAdd(50); Player.YishuAdd(50); Player.TiyuAdd(50); Player.JingjiAdd(50); Player.JisuanjiAdd(50);
             int before = Attrs();
             int seed = SeedFor(22, e => e == 21);
@@ -170,7 +170,7 @@ namespace Game.Tests
             Assert.Equal(before - 6 * r, Attrs());
             Assert.Contains(Attr(14, 21) + r, Top());
             Run("click Btn_OK");
-            Events.SetBool(true);
+            Events.SetBtnShow(true);
             before = Attrs();
             seed = SeedFor(22, e => e == 0);
             RollOnto(3, seed);
@@ -179,7 +179,7 @@ namespace Game.Tests
             Assert.Equal(before + r, Attrs());
             Assert.Contains(Attr(13, 0) + r, Top());
             Run("click Btn_OK");
-            Events.SetBool(true);
+            Events.SetBtnShow(true);
             RollOnto(1, SeedFor(28, e => e == 1));
             Assert.Equal(2000, Player.GetMoney());
             Assert.Contains(Attr(11, 1), Top());
@@ -190,7 +190,7 @@ namespace Game.Tests
         public void ABlackBillWithoutMoneyEndsTheGameAndTheEndingWaitsForTheEventTip()
         {
             NewPlayer();
-            Player.MoneyPlus(1000);
+            Player.MoneyMinus(1000);
             RollOnto(4, SeedFor(21, e => e == 14));
             Assert.Equal("TipsPanel\n" + Attr(12, 14) + "\n确定", Top());
             Assert.Contains(Ui(GameUIPanel.OverPanel, 0), Txt("OverPanel", "Txt_Content"));
@@ -212,7 +212,7 @@ namespace Game.Tests
             Assert.Contains(Attr(4, 2), Top());
             Run("click Btn_Cancel");
             Run("wait 1");
-            Player.ActionPlus(6);
+            Player.ActionMinus(6);
             Player.SetWeather(Weather.BigRain);
             Events.SetCantWorkdTarget(0);
             Events.SetXiushiTarget(1);

@@ -72,14 +72,14 @@ namespace Game.Tests
             // 存档3:下雨、个体户、已工作、背包、股票、第5格、各种事件禁令
             Player.MoneyAdd(2345);
             Player.WenkeAdd(11); Player.LikeAdd(12); Player.YishuAdd(13); Player.TiyuAdd(14); Player.JingjiAdd(15); Player.JisuanjiAdd(16);
-            Player.ActionPlus(2);
+            Player.ActionMinus(2);
             Player.SetWeather(Weather.Rain);
             Player.SetWorkState(WorkState.个体户);
             Player.IsWork = true;
             Give(38, 2);
             Player.GetStockList()[0].Count = 7;
             Player.PlayerStep = 5;
-            Events.SetBool(false);
+            Events.SetBtnShow(false);
             Events.Study = false;
             Events.Xiushi = true; Events.SetXiushiTarget(3);
             Events.SetCantWorkdTarget(2);
@@ -92,8 +92,8 @@ namespace Game.Tests
             Run("click Btn_NextDay");
             Run("click Btn_OK");
             Run("wait 3");
-            Player.MoneyPlus(1000);
-            Player.WenkePlus(5);
+            Player.MoneyMinus(1000);
+            Player.WenkeMinus(5);
             Player.SetWorkState(WorkState.就业);
             Player.GetStockList()[0].Count = 1;
             Player.PlayerStep = 9;

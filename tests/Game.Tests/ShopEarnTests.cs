@@ -142,7 +142,7 @@ namespace Game.Tests
             Assert.StartsWith("StockPanel", Top());
             Assert.Equal(4, Player.GetActionPoint());
             Run("click Btn_Close");
-            Player.ActionPlus(3);
+            Player.ActionMinus(3);
             Do("click Btn_Earn", "click Btn_Chaogu");
             Assert.Contains("行动力不足！", Top());
             Assert.Equal(1, Player.GetActionPoint());

@@ -97,7 +97,7 @@ namespace Game.Tests
             Run("click Btn_OK");
 
             Player.MoneyAdd(5000);
-            Player.ActionPlus(Player.GetActionPoint() - 2);
+            Player.ActionMinus(Player.GetActionPoint() - 2);
             int wenke = Player.GetWenkeValue();
             Run("click Btn_Study");
             Run("click Btn_OK");
@@ -194,7 +194,7 @@ namespace Game.Tests
             Assert.Equal(6, Player.GetActionPoint());
             Run("click Btn_OK");
 
-            Player.ActionPlus(5);
+            Player.ActionMinus(5);
             Run("click Btn_1");
             Run("click WorkAttr(Clone) 1");
             Run("click Btn_Yes");

@@ -47,9 +47,9 @@ public abstract class BaseAttr : MonoBehaviour
         Global.GameEnum.AttrType attrType;
         System.Enum.TryParse(AttrJson.AttrType, out attrType);
 
-        if (PlayerManager.ActionPlus(AttrJson.ReduceAction))
+        if (PlayerManager.ActionMinus(AttrJson.ReduceAction))
         {
-            if (PlayerManager.MoneyPlus(AttrJson.Money))
+            if (PlayerManager.MoneyMinus(AttrJson.Money))
             {
                 PlayerManager.PlayerAttrTypeAdd(attrType, addValue);
                 mFacade.PopPanel();

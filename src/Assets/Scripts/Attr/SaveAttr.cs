@@ -31,7 +31,7 @@ public class SaveAttr : BaseAttr
         IsStartPanel = true;
     }
 
-    public SaveData SD()
+    public SaveData GetSaveData()
     {
         return Data;
     }

@@ -6,11 +6,11 @@ namespace Control
     public abstract class BaseControl : MonoBehaviour
     {
         protected GameFacade mFacade;
-        protected PlayerManager cl;
+        protected PlayerManager mPlayerManager;
         private void Awake()
         {
             mFacade = GameFacade._Instance;
-            cl = mFacade.GetPlayerManager();
+            mPlayerManager = mFacade.GetPlayerManager();
         }
         public virtual void OnStart() { }
         public virtual void OnUpdate() { }

@@ -148,7 +148,7 @@ namespace Control
         /// <returns></returns>
         private bool MoneyJudge(int cost)
         {
-            if (!playerManager.MoneyPlus(cost))
+            if (!playerManager.MoneyMinus(cost))
             {
                 mFacade.PopPanel();
                 (mFacade.PushPanel(GameEnum.GameUIPanel.OverPanel) as View.OverPanel).SetEnd(0);

@@ -5,13 +5,13 @@ namespace Control
 {
     public class BlueHandle : IHandleEvent
     {
-        private int amount;
+        private int r;
         public override void HandleEvent()
         {
             int Index = Random.Range(0, eventList.Count);
-            amount = Random.Range(1, 5);
+            r = Random.Range(1, 5);
             eventList[Index].Invoke();
-            mFacade.ShowEventMessage(Language[(int)GameEnum.Event.BlueHandle].AttrTypeValue[Index] + amount);
+            mFacade.ShowEventMessage(Language[(int)GameEnum.Event.BlueHandle].AttrTypeValue[Index] + r);
         }
 
         protected override void InitEvent()
@@ -45,112 +45,112 @@ namespace Control
         #region 事件
         private void Event1()
         {
-            playerManager.TiyuAdd(amount);
+            playerManager.TiyuAdd(r);
         }
         private void Event2()
         {
-            playerManager.WenkeAdd(amount);
+            playerManager.WenkeAdd(r);
         }
         private void Event3()
         {
-            playerManager.JisuanjiAdd(amount);
+            playerManager.JisuanjiAdd(r);
         }
         private void Event4()
         {
-            playerManager.JingjiAdd(amount);
+            playerManager.JingjiAdd(r);
         }
         private void Event5()
         {
-            playerManager.LikeAdd(amount);
+            playerManager.LikeAdd(r);
         }
         private void Event6()
         {
-            playerManager.YishuAdd(amount);
+            playerManager.YishuAdd(r);
         }
         private void Event7()
         {
-            playerManager.JisuanjiAdd(amount);
-            playerManager.YishuAdd(amount);
+            playerManager.JisuanjiAdd(r);
+            playerManager.YishuAdd(r);
         }
         private void Event8()
         {
-            playerManager.JisuanjiAdd(amount);
-            playerManager.TiyuAdd(amount);
+            playerManager.JisuanjiAdd(r);
+            playerManager.TiyuAdd(r);
         }
         private void Event9()
         {
-            playerManager.JisuanjiAdd(amount);
-            playerManager.WenkeAdd(amount);
+            playerManager.JisuanjiAdd(r);
+            playerManager.WenkeAdd(r);
         }
 
         private void Event10()
         {
-            playerManager.JisuanjiAdd(amount);
-            playerManager.YishuAdd(amount);
+            playerManager.JisuanjiAdd(r);
+            playerManager.YishuAdd(r);
         }
         private void Event11()
         {
-            playerManager.JisuanjiAdd(amount);
-            playerManager.JingjiAdd(amount);
+            playerManager.JisuanjiAdd(r);
+            playerManager.JingjiAdd(r);
         }
         private void Event12()
         {
-            playerManager.LikeAdd(amount);
-            playerManager.TiyuAdd(amount);
+            playerManager.LikeAdd(r);
+            playerManager.TiyuAdd(r);
         }
         private void Event13()
         {
-            playerManager.WenkeAdd(amount);
-            playerManager.LikeAdd(amount);
+            playerManager.WenkeAdd(r);
+            playerManager.LikeAdd(r);
         }
         private void Event14()
         {
-            playerManager.LikeAdd(amount);
-            playerManager.YishuAdd(amount);
+            playerManager.LikeAdd(r);
+            playerManager.YishuAdd(r);
         }
         private void Event15()
         {
-            playerManager.LikeAdd(amount);
-            playerManager.JingjiAdd(amount);
+            playerManager.LikeAdd(r);
+            playerManager.JingjiAdd(r);
         }
         private void Event16()
         {
-            playerManager.TiyuAdd(amount);
-            playerManager.YishuAdd(amount);
+            playerManager.TiyuAdd(r);
+            playerManager.YishuAdd(r);
         }
         private void Event17()
         {
-            playerManager.WenkeAdd(amount);
-            playerManager.YishuAdd(amount);
+            playerManager.WenkeAdd(r);
+            playerManager.YishuAdd(r);
         }
         private void Event18()
         {
-            playerManager.WenkeAdd(amount);
-            playerManager.TiyuAdd(amount);
+            playerManager.WenkeAdd(r);
+            playerManager.TiyuAdd(r);
         }
         private void Event19()
         {
-            playerManager.JingjiAdd(amount);
-            playerManager.YishuAdd(amount);
+            playerManager.JingjiAdd(r);
+            playerManager.YishuAdd(r);
         }
         private void Event20()
         {
-            playerManager.WenkeAdd(amount);
-            playerManager.JingjiAdd(amount);
+            playerManager.WenkeAdd(r);
+            playerManager.JingjiAdd(r);
         }
         private void Event21()
         {
-            playerManager.TiyuAdd(amount);
-            playerManager.JingjiAdd(amount);
+            playerManager.TiyuAdd(r);
+            playerManager.JingjiAdd(r);
         }
         private void Event22()
         {
-            playerManager.JisuanjiAdd(amount);
-            playerManager.YishuAdd(amount);
-            playerManager.WenkeAdd(amount);
-            playerManager.LikeAdd(amount);
-            playerManager.JingjiAdd(amount);
-            playerManager.TiyuAdd(amount);
+            playerManager.JisuanjiAdd(r);
+            playerManager.YishuAdd(r);
+            playerManager.WenkeAdd(r);
+            playerManager.LikeAdd(r);
+            playerManager.JingjiAdd(r);
+            playerManager.TiyuAdd(r);
 
         }
         #endregion

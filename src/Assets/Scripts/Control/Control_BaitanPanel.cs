@@ -68,7 +68,7 @@ namespace Control
         }
         public void BagCreate()
         {
-            foreach (var item in cl.GetBagList())
+            foreach (var item in mPlayerManager.GetBagList())
             {
                 var go = GameObjectPool._Instance.GetObject(6);
                 go.SetActive(true);
@@ -90,7 +90,7 @@ namespace Control
             baitanPanel.HideShop();
             CurrentTime += 1;
             baitanPanel.SetTime(currentTime);
-            if (!cl.ItemCheck(14) && UnityEngine.Random.Range(0, 101) <= 30)
+            if (!mPlayerManager.ItemCheck(14) && UnityEngine.Random.Range(0, 101) <= 30)
             {
                 mFacade.PopPanel();
                 mFacade.ShowMessagePanel(27, 0);
@@ -115,17 +115,17 @@ namespace Control
         public void OverClick()
         {
             var income = Money;
-            if (cl.GetWeather() == Weather.Rain)
+            if (mPlayerManager.GetWeather() == Weather.Rain)
             {
                 income = (int)(income * 0.9f);
             }
-            cl.MoneyAdd(income);
+            mPlayerManager.MoneyAdd(income);
             mFacade.PopPanel();
             mFacade.ShowMessagePanel(26, income);
         }
         public void OnSellClick(int value)
         {
-            foreach (var item in cl.GetBagList())
+            foreach (var item in mPlayerManager.GetBagList())
             {
                 if (item.id == CurrentData.id)
                 {

@@ -74,7 +74,7 @@ namespace Control
         }
         private bool PointEnough(int value)
         {
-            if (playerManager.ActionPlus(value))
+            if (playerManager.ActionMinus(value))
                 return true;
             mFacade.ShowMessagePanel(2, 0);
             return false;

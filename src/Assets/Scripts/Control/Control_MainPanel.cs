@@ -17,7 +17,7 @@ namespace Control
         }
         public void NextDayClick()
         {
-            if (cl.GetActionPoint() > 0)
+            if (mPlayerManager.GetActionPoint() > 0)
             {
                 NextDay(2);
             }
@@ -32,7 +32,7 @@ namespace Control
         {
             mFacade.ShowXunWenMessage(() => {
                 mFacade.PopPanel();
-                cl.NextDayLogic(1);
+                mPlayerManager.NextDayLogic(1);
             }, index);
         }
 
@@ -44,7 +44,7 @@ namespace Control
                 mFacade.ShowMessagePanel(27, 0);
                 return;
             }
-            if ((cl.GetWeather() == Weather.BigRain) || (cl.GetWeather() == Weather.BigWind))
+            if ((mPlayerManager.GetWeather() == Weather.BigRain) || (mPlayerManager.GetWeather() == Weather.BigWind))
             {
                 mFacade.ShowMessagePanel(20, 0);
                 return;
@@ -59,7 +59,7 @@ namespace Control
                 mFacade.ShowMessagePanel(31, 0);
                 return;
             }
-            if ((cl.GetWeather() == Weather.BigRain) || (cl.GetWeather() == Weather.BigWind))
+            if ((mPlayerManager.GetWeather() == Weather.BigRain) || (mPlayerManager.GetWeather() == Weather.BigWind))
             {
                 mFacade.ShowMessagePanel(20, 0);
                 return;

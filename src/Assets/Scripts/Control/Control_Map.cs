@@ -30,7 +30,7 @@ namespace Control
 
         #region 按钮
         private void OnRandomClick()
-        {eventManager.SetBool(false);
+        {eventManager.SetBtnShow(false);
             mFacade.PlayEffectSound(Global.StaticAndConstData.AUDIO_RANDOM_CLICK);
             ResetButton();
             StartCoroutine(Move());
@@ -45,12 +45,12 @@ namespace Control
 
             for (int i = 1; i <= steps; i++)
             {
-                cl.PlayerStep += 1;
-                cl.PlayerStep %= Grids.Count;
-                Star.transform.DOMove(Grids[cl.PlayerStep].transform.position, 0.5f);
+                mPlayerManager.PlayerStep += 1;
+                mPlayerManager.PlayerStep %= Grids.Count;
+                Star.transform.DOMove(Grids[mPlayerManager.PlayerStep].transform.position, 0.5f);
                 yield return new WaitForSeconds(0.5f);
             }
-            var handle = Grids[cl.PlayerStep].GetComponent<IHandleEvent>();
+            var handle = Grids[mPlayerManager.PlayerStep].GetComponent<IHandleEvent>();
             if (handle != null)
             {
                 handle.HandleEvent();
@@ -91,10 +91,10 @@ namespace Control
                 Btn_Random = Global.UnityTools.FindChildComponent<Button>("Btn_Random", this.transform);
                 Txt_Num.gameObject.SetActive(false);
                 eventManager = mFacade.GetEventManager();
-                cl = mFacade.GetPlayerManager();
+                mPlayerManager = mFacade.GetPlayerManager();
 
             }
-            Star.transform.localPosition = Grids[cl.PlayerStep].transform.localPosition;
+            Star.transform.localPosition = Grids[mPlayerManager.PlayerStep].transform.localPosition;
         }
         #endregion
     }

@@ -103,7 +103,7 @@ namespace Control
 
             programPanel.SetLevelText(CurrentLevel);
 
-            programPanel.SetAttrText(cl.GetJisuanjiValue());
+            programPanel.SetAttrText(mPlayerManager.GetJisuanjiValue());
         }
 
         public void OnSubmitClick()
@@ -117,7 +117,7 @@ namespace Control
 
         public void CalRate()
         {
-            Rate = (cl.GetJisuanjiValue() / (float)targetLevel * 1.5f * 0.004f + Add) * 100;
+            Rate = (mPlayerManager.GetJisuanjiValue() / (float)targetLevel * 1.5f * 0.004f + Add) * 100;
 
             Rate = Mathf.Round(Rate);
 
@@ -136,9 +136,9 @@ namespace Control
 
         private void AddCal()
         {
-            if (cl.ItemCheck((int)MyEnum.AttrType.JisuanjiD)) { Add = 0.3f; return; }
-            if (cl.ItemCheck((int)MyEnum.AttrType.Jisuanjic)) { Add = 0.2f; return; }
-            if (cl.ItemCheck((int)MyEnum.AttrType.Jisuanjib)) { Add = 0.1f; return; }
+            if (mPlayerManager.ItemCheck((int)BonusItem.ItemId.JisuanjiD)) { Add = 0.3f; return; }
+            if (mPlayerManager.ItemCheck((int)BonusItem.ItemId.Jisuanjic)) { Add = 0.2f; return; }
+            if (mPlayerManager.ItemCheck((int)BonusItem.ItemId.Jisuanjib)) { Add = 0.1f; return; }
         }
 
         private void OnDisable()

@@ -154,7 +154,7 @@ namespace Control
         {
             foreach (var attr in Save_Attr)
             {
-                if(attr.SD() == null)
+                if(attr.GetSaveData() == null)
                 {
                     attr.InjectAction(ReFreshSaveData);
                     attr.SetSaveData(null, "",Attrs_String[5]);

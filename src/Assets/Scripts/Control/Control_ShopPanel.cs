@@ -141,7 +141,7 @@ namespace Control
 
             var money = CurrentShopData.Buy * shopPanel.BuyCount;
 
-            if (playerManager.MoneyPlus(money))
+            if (playerManager.MoneyMinus(money))
             {
                 mFacade.PopPanel();
                 mFacade.ShowMessagePanel(9);

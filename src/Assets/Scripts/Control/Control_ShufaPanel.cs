@@ -117,7 +117,7 @@ namespace Control
 
             shufaPanel.SetReuslt(Point, Money);
 
-            cl.MoneyAdd(Money);
+            mPlayerManager.MoneyAdd(Money);
 
         }
 
@@ -251,9 +251,9 @@ namespace Control
 
         private void AddCal()
         {
-            if (cl.ItemCheck((int)MyEnum.AttrType.ShufaCiD)) { Add = 2; return; }
-            if (cl.ItemCheck((int)MyEnum.AttrType.Shufac)) { Add = 1.5f; return; }
-            if (cl.ItemCheck((int)MyEnum.AttrType.Shufab)) { Add = 1.2f; return; }
+            if (mPlayerManager.ItemCheck((int)BonusItem.ItemId.ShufaCiD)) { Add = 2; return; }
+            if (mPlayerManager.ItemCheck((int)BonusItem.ItemId.Shufac)) { Add = 1.5f; return; }
+            if (mPlayerManager.ItemCheck((int)BonusItem.ItemId.Shufab)) { Add = 1.2f; return; }
 
             Add = 1.0f;
         }

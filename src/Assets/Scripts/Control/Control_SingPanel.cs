@@ -210,9 +210,9 @@ namespace Control
 
         private void ReturnAddValue()
         {
-            if (playerManager.ItemCheck((int)MyEnum.AttrType.ShizhongD)) { Add = 2.0f; return; }
-            if (playerManager.ItemCheck((int)MyEnum.AttrType.Shizhongc)) { Add = 1.5f; return; }
-            if (playerManager.ItemCheck((int)MyEnum.AttrType.Shizhongb)) { Add = 1.1f; return; }
+            if (playerManager.ItemCheck((int)BonusItem.ItemId.ShizhongD)) { Add = 2.0f; return; }
+            if (playerManager.ItemCheck((int)BonusItem.ItemId.Shizhongc)) { Add = 1.5f; return; }
+            if (playerManager.ItemCheck((int)BonusItem.ItemId.Shizhongb)) { Add = 1.1f; return; }
 
             Add = 1.0f;
         }

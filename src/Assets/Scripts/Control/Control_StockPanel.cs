@@ -175,7 +175,7 @@ namespace Control
             {
                 if(stock.id == id)
                 {
-                    if (playerManager.MoneyPlus(num * stock.Price))
+                    if (playerManager.MoneyMinus(num * stock.Price))
                     {
                         if (stock.Count > 0)
                         {
@@ -230,10 +230,10 @@ namespace Control
 
         private void SetRefreshTime()
         {
-            if (playerManager.ItemCheck((int)MyEnum.AttrType.StockFasterD)) { RefreshTime = 10; return; }
-            if(playerManager.ItemCheck((int)MyEnum.AttrType.StockFasterc)) { RefreshTime = 15; return; }
-            if (playerManager.ItemCheck((int)MyEnum.AttrType.StockFasterb)) { RefreshTime = 20; return; }
-            if (playerManager.ItemCheck((int)MyEnum.AttrType.StockFastera)) { RefreshTime = 25; return;}
+            if (playerManager.ItemCheck((int)BonusItem.ItemId.StockFasterD)) { RefreshTime = 10; return; }
+            if(playerManager.ItemCheck((int)BonusItem.ItemId.StockFasterc)) { RefreshTime = 15; return; }
+            if (playerManager.ItemCheck((int)BonusItem.ItemId.StockFasterb)) { RefreshTime = 20; return; }
+            if (playerManager.ItemCheck((int)BonusItem.ItemId.StockFastera)) { RefreshTime = 25; return;}
         }
 
         private void ClearStock()

@@ -122,7 +122,7 @@ namespace Control
             RedStar.localPosition = OriginalPos[2];
         }
 
-        public string ShopData()
+        public string ItemBonusText()
         {
             language = mFacade.ReturnNeedAttrPanelLanguagePack<string>(GameEnum.GameUIPanel.TiyuPanel);
 

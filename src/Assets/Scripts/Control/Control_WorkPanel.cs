@@ -83,7 +83,7 @@ namespace Control
 
             if (JuageAttr(data.NeedAttr1,data.data1) && JuageAttr(data.NeedAttr2, data.data2) && JuageAttr(data.NeedAttr3, data.data3))
             {
-                if(playerManager.ActionPlus(data.ActionPoint))
+                if(playerManager.ActionMinus(data.ActionPoint))
                 {
                     mFacade.ShowMessagePanel(7, data.Money);
 

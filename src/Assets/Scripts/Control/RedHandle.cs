@@ -3,13 +3,13 @@ using UnityEngine;
 namespace Control {
     public class RedHandle : IHandleEvent
     {
-	    private int amount;
+	    private int r;
 	    public override void HandleEvent()
         {
             int index = Random.Range(0, mEvent.Count);
-            amount = Random.Range(1, 4);
+            r = Random.Range(1, 4);
             mEvent[index]();
-            mFacade.ShowEventMessage(Language[14].AttrTypeValue[index] + amount);
+            mFacade.ShowEventMessage(Language[14].AttrTypeValue[index] + r);
         }
 	    protected override void InitEvent()
 	    {
@@ -39,115 +39,115 @@ namespace Control {
 
         private void Event1()
 	    {
-		     playerManager.TiyuPlus(amount);
+		     playerManager.TiyuMinus(r);
 	    }
 	    private void Event2()
 	    {
-            playerManager.JisuanjiPlus(amount);
+            playerManager.JisuanjiMinus(r);
 	    }
 	    private void Event3()
 	    {
-            playerManager.JingjiPlus(amount);
+            playerManager.JingjiMinus(r);
         }
 	    private void Event4()
 	    {
-            playerManager.YishuPlus(amount);
+            playerManager.YishuMinus(r);
 	    }
 	    private void Event5()
 	    {
-            playerManager.LikePlus(amount); 
+            playerManager.LikeMinus(r); 
 	    }
 	    private void Event6()
 	    {
-            playerManager.WenkePlus(amount);
+            playerManager.WenkeMinus(r);
         }
 	    private void Event7()
 	    {
-		    playerManager.JisuanjiPlus(amount);
-            playerManager.YishuPlus(amount);
+		    playerManager.JisuanjiMinus(r);
+            playerManager.YishuMinus(r);
         }
 	    private void Event8()
 	    {
-		    playerManager.JisuanjiPlus(amount);
-            playerManager.TiyuPlus(amount);
+		    playerManager.JisuanjiMinus(r);
+            playerManager.TiyuMinus(r);
         }
 	    private void Event9()
 	    {
-		    playerManager.JisuanjiPlus(amount);
-            playerManager.WenkePlus(amount);
+		    playerManager.JisuanjiMinus(r);
+            playerManager.WenkeMinus(r);
         }
 	    private void Event10()
 	    {
-		    playerManager.JisuanjiPlus(amount);
-            playerManager.YishuPlus(amount);
+		    playerManager.JisuanjiMinus(r);
+            playerManager.YishuMinus(r);
         }
 	    private void Event11()
 	    {
-		    playerManager.JisuanjiPlus(amount);
-            playerManager.JingjiPlus(amount);
+		    playerManager.JisuanjiMinus(r);
+            playerManager.JingjiMinus(r);
 
         }
 	    private void Event12()
 	    {
-		    playerManager.LikePlus(amount);
-            playerManager.TiyuPlus(amount);
+		    playerManager.LikeMinus(r);
+            playerManager.TiyuMinus(r);
         }
 	    private void Event13()
 	    {
-		    playerManager.WenkePlus(amount);
-            playerManager.LikePlus(amount);
+		    playerManager.WenkeMinus(r);
+            playerManager.LikeMinus(r);
         }
 	    private void Event14()
 	    {
-		    playerManager.LikePlus(amount);
-            playerManager.YishuPlus(amount);
+		    playerManager.LikeMinus(r);
+            playerManager.YishuMinus(r);
 
         }
 	    private void Event15()
 	    {
-		    playerManager.LikePlus(amount);
-            playerManager.JingjiPlus(amount);
+		    playerManager.LikeMinus(r);
+            playerManager.JingjiMinus(r);
 
         }
 	    private void Event16()
 	    {
-		    playerManager.TiyuPlus(amount);
-            playerManager.YishuPlus(amount);
+		    playerManager.TiyuMinus(r);
+            playerManager.YishuMinus(r);
         }
 	    private void Event17()
 	    {
-		    playerManager.WenkePlus(amount);
-            playerManager.YishuPlus(amount);
+		    playerManager.WenkeMinus(r);
+            playerManager.YishuMinus(r);
         }
 	    private void Event18()
 	    {
-		    playerManager.WenkePlus(amount);
-            playerManager.TiyuPlus(amount);
+		    playerManager.WenkeMinus(r);
+            playerManager.TiyuMinus(r);
         }
 	    private void Event19()
 	    {
-		    playerManager.JingjiPlus(amount);
-            playerManager.YishuPlus(amount);
+		    playerManager.JingjiMinus(r);
+            playerManager.YishuMinus(r);
         }
 	    private void Event20()
 	    {
-		    playerManager.WenkePlus(amount);
-            playerManager.JingjiPlus(amount);
+		    playerManager.WenkeMinus(r);
+            playerManager.JingjiMinus(r);
 
         }
 	    private void Event21()
 	    {
-		    playerManager.TiyuPlus(amount);
-            playerManager.JingjiPlus(amount);
+		    playerManager.TiyuMinus(r);
+            playerManager.JingjiMinus(r);
         }
 	    private void Event22()
 	    {
-            playerManager.JisuanjiPlus(amount);
-            playerManager.YishuPlus(amount);
-            playerManager.WenkePlus(amount);
-            playerManager.LikePlus(amount);
-            playerManager.JingjiPlus(amount);
-            playerManager.TiyuPlus(amount);
+            playerManager.JisuanjiMinus(r);
+            playerManager.YishuMinus(r);
+            playerManager.WenkeMinus(r);
+            playerManager.LikeMinus(r);
+            playerManager.JingjiMinus(r);
+            playerManager.TiyuMinus(r);
         }
     }
 }

@@ -62,7 +62,7 @@ namespace Control {
 	    {
 		    int money = playerManager.GetMoney();
 		    money = (int)(money * 0.1f);
-		    playerManager.MoneyPlus(money);
+		    playerManager.MoneyMinus(money);
 	    }
 	    private void Event5()
 	    {
@@ -88,7 +88,7 @@ namespace Control {
         }
 	    private void Event8()
 	    {
-		    playerManager.MoneyPlus(200);
+		    playerManager.MoneyMinus(200);
 	    }
 	    private void Event9()
 	    {
@@ -183,7 +183,7 @@ namespace Control {
 
 	    private void MoneyJudge(int cost)
 	    {
-		    if (!playerManager.MoneyPlus(cost))
+		    if (!playerManager.MoneyMinus(cost))
 		    {
                 mFacade.PopPanel();
                 (mFacade.PushPanel(GameUIPanel.OverPanel) as OverPanel).SetEnd(0);

@@ -213,9 +213,9 @@ namespace Global
     /// <summary>
     /// 赚钱游戏的加成道具(商店道具id)
     /// </summary>
-    public class MyEnum
+    public class BonusItem
     {
-        public enum AttrType
+        public enum ItemId
         {
             Shufab = 16,
             Shufac = 17,

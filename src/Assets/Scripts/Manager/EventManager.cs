@@ -45,7 +45,7 @@ namespace Manager
         /// 设置bool值
         /// </summary>
         /// <param name="show"></param>
-        public void SetBool(bool show)
+        public void SetBtnShow(bool show)
         {
             BtnShow = show;
         }

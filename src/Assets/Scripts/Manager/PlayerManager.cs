@@ -267,9 +267,9 @@ namespace Manager
             return PlayerData.GetWenke();
         }
 
-        public void WenkePlus(int value)
+        public void WenkeMinus(int value)
         {
-            PlayerData.WenkePlus(value);
+            PlayerData.WenkeMinus(value);
         }
 
         public void WenkeAdd( int value)
@@ -282,9 +282,9 @@ namespace Manager
             return PlayerData.GetLike();
         }
 
-        public void LikePlus(int value)
+        public void LikeMinus(int value)
         {
-            PlayerData.LikePlus(value);
+            PlayerData.LikeMinus(value);
         }
 
         public void LikeAdd( int value)
@@ -297,9 +297,9 @@ namespace Manager
             return PlayerData.GetYishu();
         }
 
-        public void YishuPlus(int value)
+        public void YishuMinus(int value)
         {
-            PlayerData.YishuPlus(value);
+            PlayerData.YishuMinus(value);
         }
 
         public void YishuAdd( int value)
@@ -312,9 +312,9 @@ namespace Manager
             return PlayerData.GetTiyu();
         }
 
-        public void TiyuPlus(int value)
+        public void TiyuMinus(int value)
         {
-            PlayerData.TiyuPlus(value);
+            PlayerData.TiyuMinus(value);
         }
 
         public void TiyuAdd( int value)
@@ -327,9 +327,9 @@ namespace Manager
             return PlayerData.GetJingji();
         }
 
-        public void JingjiPlus(int value)
+        public void JingjiMinus(int value)
         {
-            PlayerData.JingjiPlus(value);
+            PlayerData.JingjiMinus(value);
         }
 
         public void JingjiAdd( int value)
@@ -342,9 +342,9 @@ namespace Manager
             return PlayerData.GetJisuanji();
         }
 
-        public void JisuanjiPlus(int value)
+        public void JisuanjiMinus(int value)
         {
-            PlayerData.JisuanjiPlus(value);
+            PlayerData.JisuanjiMinus(value);
         }
 
         public void JisuanjiAdd( int value)
@@ -364,9 +364,9 @@ namespace Manager
         /// 扣钱
         /// </summary>
         /// <param name="value">用于判定扣费是否成功</param>
-        public bool MoneyPlus(int value)
+        public bool MoneyMinus(int value)
         {
-            return PlayerData.MoneyPlus(value);
+            return PlayerData.MoneyMinus(value);
         }
 
         /// <summary>
@@ -394,9 +394,9 @@ namespace Manager
         /// <summary>
         /// 行动点较少
         /// </summary>
-        public bool ActionPlus(int value)
+        public bool ActionMinus(int value)
         {
-            return SystemData.ActionPointPlus(value);
+            return SystemData.ActionPointMinus(value);
         }
 
         /// <summary>

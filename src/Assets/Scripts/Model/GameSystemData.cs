@@ -71,7 +71,7 @@ namespace Model
             ActionPoint += value;
         }
 
-        public bool ActionPointPlus(int value)
+        public bool ActionPointMinus(int value)
         {
             if (ActionPoint - value < 0)
             {

@@ -160,7 +160,7 @@ namespace Model
             Wenke += value;
         }
 
-        public void WenkePlus(int value)
+        public void WenkeMinus(int value)
         {
             if ((Wenke - value) <= 0)
             {
@@ -185,7 +185,7 @@ namespace Model
             Yishu += value;
         }
 
-        public void YishuPlus(int value)
+        public void YishuMinus(int value)
         {
             if ((Yishu - value) <= 0)
             {
@@ -210,7 +210,7 @@ namespace Model
             Tiyu += value;
         }
 
-        public void TiyuPlus(int value)
+        public void TiyuMinus(int value)
         {
             if ((Tiyu - value) <= 0)
             {
@@ -235,7 +235,7 @@ namespace Model
             Like += value;
         }
 
-        public void LikePlus(int value)
+        public void LikeMinus(int value)
         {
             if ((Like - value) <= 0)
             {
@@ -259,7 +259,7 @@ namespace Model
             Jisuanji += value;
         }
 
-        public void JisuanjiPlus(int value)
+        public void JisuanjiMinus(int value)
         {
             if ((Jisuanji - value) <= 0)
             {
@@ -284,7 +284,7 @@ namespace Model
             Jingji += value;
         }
 
-        public void JingjiPlus(int value)
+        public void JingjiMinus(int value)
         {
             if((Jingji-value)<=0)
             {
@@ -304,7 +304,7 @@ namespace Model
             Money += value;
         }
 
-        public bool MoneyPlus(int value)
+        public bool MoneyMinus(int value)
         {
             if ((Money - value) < 0)
             {

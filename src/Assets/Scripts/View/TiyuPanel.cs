@@ -72,7 +72,7 @@ namespace View
             base.LanguageSet();
 
             Txt_Title.text = language.ComponentText[0];
-            Txt_Attr.text = language.ComponentText[2] + mFacade.GetPlayerManager().GetTiyuValue() + "\n" + language.ComponentText[3] + control_tiyuPanel.ShopData();
+            Txt_Attr.text = language.ComponentText[2] + mFacade.GetPlayerManager().GetTiyuValue() + "\n" + language.ComponentText[3] + control_tiyuPanel.ItemBonusText();
             Txt_End.text = language.ComponentText[4];
             Btn_Start.GetComponentInChildren<Text>().text = language.ComponentText[5];
             Btn_Exit.GetComponentInChildren<Text>().text = language.ComponentText[7];
