@@ -42,7 +42,7 @@ public class BagAttr : BaseAttr
     //点击进行操作
     private void UseItem()
     {
-        mFacade.PlayEffectSound(StaticAndConstData.AUDIO_BUTTON_EFFECT);
+        mFacade.PlayEffectSound(GameEnum.EffectClip.Button);
         switch (data.type)
         {
             case ShopPanelType.Shop:

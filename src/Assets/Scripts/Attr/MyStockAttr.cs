@@ -44,7 +44,7 @@ public class MyStockAttr : MonoBehaviour
 
     private void OnClick()
     {
-        GameFacade._Instance.PlayEffectSound(StaticAndConstData.AUDIO_BUTTON_EFFECT);
+        GameFacade._Instance.PlayEffectSound(GameEnum.EffectClip.Button);
         ClickCallBack(data);
     }
 

@@ -48,7 +48,7 @@ public class ShopAttr : BaseAttr
 
     public void OnButtonClick()
     {
-        mFacade.PlayEffectSound(StaticAndConstData.AUDIO_BUTTON_EFFECT);
+        mFacade.PlayEffectSound(GameEnum.EffectClip.Button);
         CallBack(data);
     }
 

@@ -67,7 +67,7 @@ public class StockAttr : MonoBehaviour
 
     private void BuyClick()
     {
-        GameFacade._Instance.PlayEffectSound(StaticAndConstData.AUDIO_BUTTON_EFFECT);
+        GameFacade._Instance.PlayEffectSound(GameEnum.EffectClip.Button);
         BuyAction(Data);
     }
 

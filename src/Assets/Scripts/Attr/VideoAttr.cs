@@ -49,7 +49,7 @@ public class VideoAttr : BaseAttr
     //需求：需要加钱，体力，随机办理属性成功
     public void OnClick()
     {
-        mFacade.PlayEffectSound(StaticAndConstData.AUDIO_BUTTON_EFFECT);
+        mFacade.PlayEffectSound(GameEnum.EffectClip.Button);
         mFacade.ShowXunWenMessage(AttrJson.ReduceAction, () => AddAttrValue(3),0);
     }
 }

@@ -44,7 +44,7 @@ public class WorkAttr : BaseAttr
 
     private void OnBtnClick()
     {
-        mFacade.PlayEffectSound(StaticAndConstData.AUDIO_BUTTON_EFFECT);
+        mFacade.PlayEffectSound(GameEnum.EffectClip.Button);
         CallBack(workData);
     }
 }

@@ -105,7 +105,7 @@ public class Control_Bag : BaseControl
     //初始化容器
     private bool HaveItem()
     {
-        GameFacade._Instance.PlayEffectSound(StaticAndConstData.AUDIO_BUTTON_EFFECT);
+        GameFacade._Instance.PlayEffectSound(GameEnum.EffectClip.Button);
         BagData = playerManager.GetBagList();
         if (Bag.Count > 0)
         {
